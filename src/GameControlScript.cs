@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class GameControlScript : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    /// <summary>
+    /// Debug buttons just right of screen centre; they only zero a life value.
+    /// </summary>
+    void OnGUI()
+    {
+        if (GUI.Button(new Rect(Screen.width / 2 + 150, Screen.height / 2 + 100, 50, 20), "Win"))
+        {
+            GameConstants.enemyLife = 0;
+        }
+
+        if (GUI.Button(new Rect(Screen.width / 2 + 150, Screen.height / 2 + 130, 50, 20), "Loss"))
+        {
+            GameConstants.playerLife = 0;
+        }
+    }
+}
