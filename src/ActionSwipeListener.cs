@@ -136,7 +136,7 @@ public class ActionSwipeListener : MonoBehaviour
     bool isAttackAllowed()
     {
         // Both fighters must be idle and the Allow_AttackOrNot cooldown must have run out.
-        if (AiScript.currentState != AiScript.enemyState.idle ||
+        if (AiScript.currentState != AiScript.EnemyState.idle ||
             playerCombat.currentState != playerCombat.myPlayerState.idle ||
                 !canAttack)
         {
@@ -155,7 +155,6 @@ public class ActionSwipeListener : MonoBehaviour
     }
     /// <summary>
     /// Slot 0 is the fighter in the ring, so only the reserve slots from 1 upward are refreshed.
-    /// Life values are read one index lower than the slot.
     /// </summary>
     void InitialiseSubButtons()
     {
@@ -163,7 +162,7 @@ public class ActionSwipeListener : MonoBehaviour
         {
             subAvatar[i].spriteName = "w_" + GameConstants.GetSelectedPlayer(i);
             // Life is stored on a 0..100 scale. For example, 75 gives a fill of 0.75.
-            float p = GameConstants.Players_Life[i - 1] / 100f;
+            float p = GameConstants.Players_Life[i] / 100f;
             subProgress[i].fillAmount = p;
         }
     }
@@ -1160,11 +1159,6 @@ public class ActionSwipeListener : MonoBehaviour
         else if (swipeDistanceY > swipeDistanceX && swipeDistanceY > 10)
         {
             AttackUpperCutLeft();
-        }
-        else if (ClickManager.instance.DoubleClick())
-        {
-            attackDoublePunch();
-            CancelInvoke("leftEndClicked");
         }
         else if (ClickManager.instance.DoubleClick())
         {

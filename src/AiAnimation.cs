@@ -295,7 +295,7 @@ public class AiAnimation : MonoBehaviour {
 		}
 		impactType = hitType;
 		if(!isDead){
-			StartCoroutine(ImpactAnimation());
+			impactCoroutine = StartCoroutine(ImpactAnimation());
 		}
 	}
 	public void StopImpact(){

@@ -23,7 +23,7 @@ public class ClashConstants : MonoBehaviour{
 	public static int clashTournamentSave;
 	public static void clashSavetournamentStaticVariablesValue()
 	{
-		PlayerPrefs.SetInt("clashSave",1);
+		PlayerPrefs.SetInt("clashTournamentSave",1);
 		
 		PlayerPrefs.SetInt("clashMatchNumber",matchNumber);
 		

@@ -59,7 +59,7 @@ public class ClashGameStorage : MonoBehaviour {
 		{
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open(Application.persistentDataPath + "/clashSuper16TeamInfo.dat",FileMode.Open);
-			ClashConstants.clashKOTeams = (ArrayList)bf.Deserialize(file);
+			ClashConstants.clashQuarterFinalTeams = (ArrayList)bf.Deserialize(file);
 			
 			for (int i = 0; i < ClashConstants.clashQuarterFinalTeams.Count; i++) {
 				tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashQuarterFinalTeams[i];

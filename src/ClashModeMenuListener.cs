@@ -210,7 +210,7 @@ public class ClashModeMenuListener : MonoBehaviour
 				}
 				for(int i=0;i<3;i++)
 				{
-						GameConstants.SetSelectedEnemy(i,myTeams[randomTop4Array1[2],i]);
+						GameConstants.SetSelectedEnemy(i,myTeams[randomTop4Array1[1],i]);
 				}
 				ClashConstants.clashSavetournamentStaticVariablesValue ();
 		}

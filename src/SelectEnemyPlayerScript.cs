@@ -112,7 +112,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
         }
 
         team1Name.text = GameConstants.getPlayerName();
-        team1Flag.spriteName = ControllerScript.getTeamNameInt(GameConstants.GetSelectedEnemy(0));
+        team1Flag.spriteName = ControllerScript.getTeamNameInt(GameConstants.mySelectedTeam);
         playerEffects();
     }
 
@@ -191,8 +191,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Rejects a number already picked for this bout or used by the player's own team. The second
-    /// loop checks indices 0..selectedEnemies.Count, one more than the enemies chosen so far.
+    /// Rejects a number already picked for this bout or used by the player's own team.
     /// </summary>
     bool IsPlayerValid(int p)
     {
@@ -200,7 +199,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
             if (p == selectedEnemies[i - 1])
                 return false;
 
-        for (int i = 0; i <= selectedEnemies.Count; i++)
+        for (int i = 0; i < GameConstants.TotalPlayers; i++)
             if (p == GameConstants.GetSelectedPlayer(i))
                 return false;
         return true;

@@ -303,9 +303,7 @@ public class playerMovement : MonoBehaviour
 
     private void Sprint()
     {
-        // deltaTime is applied twice. With sprintSpeed 5, movSpeed 0.3 and a 0.02 fixed step, that
-        // is 5 × 0.02 × 0.3 × 0.02 = 0.0006 units per step.
-        moveDirection = new Vector3(0, 0, sprintSpeed * Time.deltaTime);
+        moveDirection = new Vector3(0, 0, sprintSpeed);
         moveDirection = transform.TransformDirection(moveDirection);
         moveDirection *= movSpeed;
         controller.Move(moveDirection * Time.deltaTime); ;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AdConstants : MonoBehaviour {
+
+	public enum States {OnRewarded}
+	public static States currentState;
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Type of ClashGameStorage.storage.
+/// </summary>
+public class GameStorage {
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Starts the swap when the player, walking for a substitution, reaches the chosen substitute, and
+/// ends the walk once the new fighter is active. Sits in the player's children.
+/// </summary>
+public class PlayerSubstituteManager : MonoBehaviour
+{
+    /// <summary>Set while the swap runs; playerMovement stops walking while it is set.</summary>
+    public bool isSubstitutionTriggered;
+    public float reachDistance = 1f;
+
+    void Update()
+    {
+        if (!isSubstitutionTriggered)
+        {
+            if (ActionSwipeListener.instance.isSubstitutionTriggered)
+            {
+                GameObject sub = LevelManager.instance.Player_Substitutes[GameConstants.SelectedSubstitute - 1];
+                if (Vector3.Distance(LevelManager.instance.currentPlayer.transform.position, sub.transform.position) < reachDistance)
+                {
+                    isSubstitutionTriggered = true;
+                    ActionSwipeListener.instance.StartCoroutine(ActionSwipeListener.instance.switchPlayers());
+                }
+            }
+        }
+        else if (GameConstants.CurrentActivePlayer == GameConstants.SelectedSubstitute && !LevelManager.instance.substitute)
+        {
+            // resetSubstitutions has made the new fighter active and handed control back.
+            isSubstitutionTriggered = false;
+            ActionSwipeListener.instance.isSubstitutionTriggered = false;
+        }
+    }
+}

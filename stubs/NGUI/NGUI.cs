@@ -1,0 +1,82 @@
+// Stand-in for the NGUI user-interface package: labels, sprites, sliders, buttons, the rotation
+// tween and localization, with only the members that the game's scripts use.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UILabel : MonoBehaviour
+{
+    public string text = "";
+}
+
+public class UISprite : MonoBehaviour
+{
+    public string spriteName = "";
+    public Color color = Color.white;
+    public float fillAmount = 1;
+}
+
+public class UISlider : MonoBehaviour
+{
+    public float value;
+}
+
+public class UIButton : MonoBehaviour
+{
+    public bool isEnabled = true;
+    public Color defaultColor = Color.white;
+}
+
+/// <summary>While enabled, turns its object from `from` to `to` over `duration` seconds, then stops.</summary>
+public class TweenRotation : MonoBehaviour
+{
+    public Vector3 from;
+    public Vector3 to;
+    public float duration = 1;
+    float elapsed;
+
+    void OnEnable()
+    {
+        elapsed = 0;
+    }
+
+    void Update()
+    {
+        elapsed += Time.deltaTime;
+        float t = Mathf.Clamp01(elapsed / duration);
+        transform.localEulerAngles = Vector3.Lerp(from, to, t);
+        if (t >= 1)
+        {
+            enabled = false;
+        }
+    }
+}
+
+public class UILocalize : MonoBehaviour
+{
+    public string key;
+}
+
+public static class Localization
+{
+    public static string language = "English";
+
+    /// <summary>
+    /// Translations of the selected language; the game's dictionaries are not here, so a key
+    /// without one reads as itself.
+    /// </summary>
+    public static readonly Dictionary<string, string> dictionary = new Dictionary<string, string>();
+
+    public static void LoadAndSelect(string selected)
+    {
+        language = selected;
+        foreach (UILocalize localize in Engine.LiveComponents<UILocalize>())
+        {
+            UILabel label = localize.GetComponent<UILabel>();
+            string text;
+            if (label != null && localize.key != null)
+            {
+                label.text = dictionary.TryGetValue(localize.key, out text) ? text : localize.key;
+            }
+        }
+    }
+}
