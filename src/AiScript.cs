@@ -52,8 +52,8 @@ public class AiScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes the weapon AiMovement walked to and strikes with attack 7. The player takes the hit,
-    /// and DamageDone applies weaponDamage.
+    /// Takes the weapon AiMovement walked to and strikes with attack 7. The player takes the hit
+    /// as an impact, idle again after 0.8 s, and DamageDone applies weaponDamage.
     /// </summary>
     public void AttackWithWeapon()
     {
@@ -63,6 +63,8 @@ public class AiScript : MonoBehaviour
         AiAnimation.Share.Hit(attack);
         AiAnimation.Share.StartCoroutine(AiAnimation.Share.WaitForAttack(0.8f));
         playerAnimation.Share.Impact(attack);
+        playerAnimation.Share.waitingForImpact = true;
+        playerAnimation.Share.StartCoroutine(playerAnimation.Share.WaitForImpact(0.8f));
         playerAnimation.Share.hitOnPlayer = true;
         playerAnimation.Share.causedDamage = weaponDamage;
     }

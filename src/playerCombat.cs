@@ -24,8 +24,9 @@ public class playerCombat : MonoBehaviour
     }
 
     /// <summary>
-    /// Plays the attack and returns to idle after 0.8 s. The enemy takes it as an impact,
-    /// DamageDone applies attackDamage, and the combo stamina grows up to 100.
+    /// Plays the attack and returns to idle after 0.8 s. The enemy takes it as an impact and is
+    /// idle again after 0.8 s, DamageDone applies attackDamage, and the combo stamina grows up to
+    /// 100.
     /// </summary>
     public void CallAttack(int attack)
     {
@@ -35,6 +36,8 @@ public class playerCombat : MonoBehaviour
         playerAnimationScript.StartCoroutine(playerAnimationScript.WaitForAttack(0.8f));
 
         AiAnimation.Share.Impact(attack);
+        AiAnimation.Share.waitingForImpact = true;
+        AiAnimation.Share.StartCoroutine(AiAnimation.Share.WaitForImpact(0.8f));
         playerAnimationScript.hitOnEnemy = true;
         playerAnimationScript.causedDamage = attackDamage;
 

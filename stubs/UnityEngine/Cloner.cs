@@ -91,6 +91,32 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// As the engine's serializer does for a new script: serialized strings start empty and
+        /// serialized arrays start with no elements, never null.
+        /// </summary>
+        internal static void InitSerialized(Component c)
+        {
+            for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false);
+                    if (serialized && f.GetValue(c) == null)
+                    {
+                        if (f.FieldType == typeof(string))
+                        {
+                            f.SetValue(c, "");
+                        }
+                        else if (f.FieldType.IsArray)
+                        {
+                            f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                        }
+                    }
+                }
+            }
+        }
+
         static object CopyValue(object value, Dictionary<object, object> map)
         {
             if (value == null || value is string || value.GetType().IsValueType || value is Delegate)

@@ -81,6 +81,7 @@ namespace UnityEngine
         public Component AddComponent(System.Type type)
         {
             Component c = (Component)System.Activator.CreateInstance(type, true);
+            Cloner.InitSerialized(c);
             Attach(c);
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null && IsLive)
