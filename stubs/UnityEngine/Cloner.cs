@@ -83,7 +83,9 @@ namespace UnityEngine
                 }
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (engineType || (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false))
+                    // The engine's serializer leaves out arrays of more than one dimension.
+                    bool multiDimensional = f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1;
+                    if (engineType || (!multiDimensional && ((f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false))))
                     {
                         f.SetValue(copy, CopyValue(f.GetValue(source), map));
                     }
@@ -108,7 +110,7 @@ namespace UnityEngine
                         {
                             f.SetValue(c, "");
                         }
-                        else if (f.FieldType.IsArray)
+                        else if (f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1)
                         {
                             f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                         }

@@ -138,7 +138,8 @@ namespace UnityEngine
 
         // ---- the scene ----
 
-        internal static List<GameObject> AllObjects()
+        /// <summary>Every object in the scene, active or not, depth first.</summary>
+        public static List<GameObject> AllObjects()
         {
             List<GameObject> all = new List<GameObject>();
             foreach (GameObject root in roots.ToArray())

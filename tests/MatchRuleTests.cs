@@ -1,0 +1,228 @@
+// The rules the GamePlay jobs rest on, and checks for the slips fixed in the given scripts.
+using UnityEngine;
+using Xunit;
+
+public class MatchRuleTests : EngineTest
+{
+    static Animator PlayerAnimator { get { return playerAnimation.Share.animator; } }
+    static Animator EnemyAnimator { get { return AiAnimation.Share.animator; } }
+
+    static UIButton SubButton(RingScene ring, int i)
+    {
+        return ring.hud.substituteButton.transform.GetChild(i).GetComponent<UIButton>();
+    }
+
+    [Fact]
+    public void AttackGate_ASecondPressWithinTheCooldownIsRefusedThenAllowed()
+    {
+        RingScene ring = Ring();
+        ring.hud.ButtonHook_Left_Right();
+        Engine.Run(0.4f);
+        // Both fighters idle again, as their waits leave them: only the cooldown is left.
+        playerCombat.currentState = playerCombat.myPlayerState.idle;
+        AiScript.currentState = AiScript.EnemyState.idle;
+        PlayerAnimator.SetBool("attack", false);
+        ring.hud.Button_DoublePunch();
+        Assert.False(PlayerAnimator.GetBool("attack"));
+        Engine.Run(0.12f);
+        ring.hud.Button_DoublePunch();
+        Assert.Equal(6f, PlayerAnimator.GetFloat("AttackBlend"));
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void AttackGate_RefusedWhileTheEnemyIsBusyOrThePlayerAttacks(bool enemyBusy)
+    {
+        RingScene ring = Ring();
+        if (enemyBusy)
+        {
+            AiScript.currentState = AiScript.EnemyState.attack;
+        }
+        else
+        {
+            playerCombat.currentState = playerCombat.myPlayerState.attack;
+        }
+        ring.hud.Button_Jab_Cross();
+        Assert.False(PlayerAnimator.GetBool("attack"));
+        Assert.False(playerAnimation.Share.hitOnEnemy);
+    }
+
+    [Theory]
+    [InlineData(1, 0.25f, false)]
+    [InlineData(7, 0.6f, false)]
+    [InlineData(15, 0f, false)]
+    [InlineData(31, 0f, true)]
+    [InlineData(33, 0.6f, true)]
+    public void PlayerImpact_LandsAfterTheDelayOfItsType(int type, float delay, bool getUp)
+    {
+        Ring();
+        playerAnimation.Share.Impact(type);
+        Assert.Equal(getUp, PlayerAnimator.GetBool("GetUp"));
+        if (delay > 0)
+        {
+            Engine.Run(delay - 0.06f);
+            Assert.False(PlayerAnimator.GetBool("impact"));
+            Engine.Run(0.1f);
+        }
+        Assert.True(PlayerAnimator.GetBool("impact"));
+        Assert.Equal(type, PlayerAnimator.GetFloat("ImpactBlend"));
+    }
+
+    [Fact]
+    public void PlayerDamage_StopsAtZeroStoresTheActiveFightersLifeAndKills()
+    {
+        Ring();
+        GameConstants.CurrentActivePlayer = 2; // as after a substitution
+        GameConstants.playerLife = 25;
+        playerStatus.instance.Damage(40);
+        Assert.Equal(0f, GameConstants.playerLife);
+        Assert.Equal(new float[] { 100, 0, 100 }, GameConstants.Players_Life);
+        Assert.True(GameConstants.isPlayerDead);
+        Engine.Tick();
+        Assert.True(PlayerAnimator.GetBool("death"));
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void EnemyLife_StopsAtZeroIsStoredAndTheEnemyPlaysDeath()
+    {
+        RingScene ring = Ring();
+        GameConstants.enemyLife = 3;
+        ring.hud.Button_DoublePunch();
+        Engine.Run(0.3f);
+        playerAnimation.Share.DamageDone(false);
+        Assert.Equal(0f, GameConstants.enemyLife);
+        Assert.Equal(0f, GameConstants.Enemies_Life[0]);
+        Assert.True(EnemyAnimator.GetBool("death"));
+        Assert.False(AiAnimation.Share.enabled);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void Substitution_WalkToTheBenchThenSwapAfter3sThenControlAfter3sMore()
+    {
+        RingScene ring = Ring();
+        MatchTests.PutBenchFightersOnTheBench(ring);
+        GameConstants.Players_Life[2] = 70;
+        Engine.Run(10f);
+        Transform player = ring.player.transform;
+        Vector3 bench = ring.level.Player_Substitutes[2].transform.position;
+        PlayerSubstituteManager swap = ring.player.GetComponentInChildren<PlayerSubstituteManager>();
+        ring.hud.Substitute(ring.hud.substituteButton.transform.GetChild(2).gameObject);
+        float before = Vector3.Distance(player.position, bench);
+        Engine.Run(1f);
+        Assert.InRange(before - Vector3.Distance(player.position, bench), 0.25f, 0.35f);
+        MatchTests.RunUntil(() => swap.isSubstitutionTriggered, 30);
+        Assert.True(Vector3.Distance(player.position, bench) < 1f);
+        Engine.Run(2.9f);
+        Assert.True(ring.level.Players[0].activeSelf);
+        Engine.Run(0.2f);
+        Assert.False(ring.level.Players[0].activeSelf || ring.level.Players[1].activeSelf);
+        Assert.True(ring.level.Players[2].activeSelf);
+        Assert.Equal(70f, GameConstants.playerLife);
+        Engine.Run(2.8f);
+        Assert.Equal(1, GameConstants.CurrentActivePlayer);
+        Engine.Run(0.3f);
+        Assert.Equal(3, GameConstants.CurrentActivePlayer);
+        Assert.False(swap.isSubstitutionTriggered);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void SubButtons_EnableOnlyAfter10sAwayFromTheBench(bool nearBench)
+    {
+        RingScene ring = Ring();
+        if (nearBench)
+        {
+            ring.player.transform.position = new Vector3(-4, 0, -4);
+        }
+        Engine.Run(9.6f);
+        Assert.False(SubButton(ring, 0).isEnabled || SubButton(ring, 1).isEnabled || SubButton(ring, 2).isEnabled);
+        Engine.Run(0.6f);
+        for (int i = 0; i < GameConstants.TotalPlayers; i++)
+        {
+            Assert.Equal(!nearBench, SubButton(ring, i).isEnabled);
+        }
+    }
+
+    [Fact]
+    public void Block_IsForcedOpenPastTheDefendableCount()
+    {
+        RingScene ring = Ring();
+        Animation legacy = ring.player.GetComponent<Animation>();
+        ring.hud.blockPressed();
+        playerAnimation.totalPunchDefended = GameConstants.totalPunchesDefendable;
+        Engine.Tick();
+        Assert.True(legacy.IsPlaying("block_1"));
+        playerAnimation.totalPunchDefended++;
+        Engine.Tick();
+        Assert.True(legacy.IsPlaying("block_3"));
+        Assert.False(ring.hud.isBlocked);
+    }
+
+    [Theory]
+    [InlineData(KeyCode.S, "attack", 0.166f)]
+    [InlineData(KeyCode.Z, "attack", 0.333f)]
+    [InlineData(KeyCode.X, "attack", 0.5f)]
+    [InlineData(KeyCode.Space, "impact", 0.66f)]
+    [InlineData(KeyCode.D, "dodge", 0.66f)]
+    [InlineData(KeyCode.M, "death", 0f)]
+    public void DebugKeys_PlayTheirAnimation(KeyCode key, string animation, float blend)
+    {
+        Animator test = Ring().testFighter.GetComponent<Animator>();
+        Engine.HoldKey(key, true);
+        Engine.Tick();
+        Assert.True(test.GetBool(animation));
+        Assert.Equal(blend, test.GetFloat("BlendValue"));
+    }
+
+    // Slip 4: Sprint applied Time.deltaTime twice.
+    [Fact]
+    public void Sprint_CoversSprintSpeedTimesMoveSpeedPerSecond()
+    {
+        RingScene ring = Ring();
+        ring.enemy.transform.position = new Vector3(0, 0, 10);
+        playerMovement._instance.sprint = true; // as AttackCombo does with the enemy far
+        float start = ring.player.transform.position.z;
+        Engine.Run(1f);
+        Assert.InRange(ring.player.transform.position.z - start, 1.2f, 1.8f);
+    }
+
+    // Slip 5: the substitute buttons showed the wrong fighter's life.
+    [Fact]
+    public void SubButtons_ShowEachReservesLife()
+    {
+        GameConstants.Players_Life = new float[] { 100, 40, 70 };
+        RingScene ring = Ring();
+        Assert.Equal(0.4f, ring.hud.subProgress[1].fillAmount, 4);
+        Assert.Equal(0.7f, ring.hud.subProgress[2].fillAmount, 4);
+    }
+
+    // Slip 7: a single tap on the left end played the double punch.
+    [Fact]
+    public void LeftEndTap_PlaysTheJabAfter02s()
+    {
+        RingScene ring = Ring();
+        Engine.SetMousePosition(new Vector3(200, 100, 0));
+        ring.hud.leftEndSwipePressed();
+        ring.hud.leftEndSwipeReleased();
+        Assert.False(PlayerAnimator.GetBool("attack"));
+        Engine.Run(0.22f);
+        Assert.True(PlayerAnimator.GetBool("attack"));
+        Assert.Equal(1f, PlayerAnimator.GetFloat("AttackBlend"));
+    }
+
+    // Slip 8: StopImpact did not stop the impact that Impact started.
+    [Fact]
+    public void EnemyStopImpact_StopsThePendingImpact()
+    {
+        Ring();
+        AiAnimation.Share.Impact(1);
+        AiAnimation.Share.StopImpact();
+        Engine.Run(0.3f);
+        Assert.False(EnemyAnimator.GetBool("impact"));
+    }
+}
