@@ -39,6 +39,7 @@ public static class Scenes
         if (parent != null)
         {
             go.transform.parent = parent.transform;
+            go.transform.localPosition = Vector3.zero;
         }
         if (tag != null)
         {
@@ -254,6 +255,7 @@ public static class Scenes
         ring.enemy.transform.position = new Vector3(0, 0, 1);
         ring.enemy.AddComponent<CharacterController>();
         ring.enemy.AddComponent<AudioSource>();
+        ring.enemy.AddComponent<Animator>();
         ring.level.Enemies = Fighters("EnemyFighter", ring.enemy, true);
         ring.enemy.AddComponent<AiScript>();
         ring.enemy.AddComponent<AiAnimation>();

@@ -103,7 +103,6 @@ public class MatchRuleTests : EngineTest
     public void Substitution_WalkToTheBenchThenSwapAfter3sThenControlAfter3sMore()
     {
         RingScene ring = Ring();
-        MatchTests.PutBenchFightersOnTheBench(ring);
         GameConstants.Players_Life[2] = 70;
         Engine.Run(10f);
         Transform player = ring.player.transform;

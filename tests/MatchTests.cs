@@ -19,22 +19,6 @@ public class MatchTests : EngineTest
         }
     }
 
-    /// <summary>
-    /// Scenes.BuildRing parents the bench fighters after moving the benches, and a new parent keeps
-    /// the world position, so they stand at the ring centre; this puts them on their benches.
-    /// </summary>
-    internal static void PutBenchFightersOnTheBench(RingScene ring)
-    {
-        foreach (GameObject fighter in ring.level.Player_Substitutes)
-        {
-            fighter.transform.localPosition = Vector3.zero;
-        }
-        foreach (GameObject fighter in ring.level.Enemy_Substitutes)
-        {
-            fighter.transform.localPosition = Vector3.zero;
-        }
-    }
-
     static Animator PlayerAnimator { get { return playerAnimation.Share.animator; } }
     static Animator EnemyAnimator { get { return AiAnimation.Share.animator; } }
 
@@ -109,7 +93,6 @@ public class MatchTests : EngineTest
     public void G5_SubstituteSwapsTheFighterAndItsLifeAndTheButtonShowsWhoLeft()
     {
         RingScene ring = Ring();
-        PutBenchFightersOnTheBench(ring);
         GameConstants.Players_Life[1] = 60;
         GameObject button = ring.hud.substituteButton.transform.GetChild(1).gameObject;
         Engine.Run(10f);
@@ -215,7 +198,6 @@ public class MatchTests : EngineTest
     public void G11_EnemySubstituteSwapsModelAndLifeAndWalksBackIn()
     {
         RingScene ring = Ring();
-        PutBenchFightersOnTheBench(ring);
         GameConstants.Enemy_SelectedSubstitute = 2;
         GameConstants.Enemies_Life[1] = 55;
         ring.enemy.GetComponent<AiSubstituteManager>().substitute = true;
