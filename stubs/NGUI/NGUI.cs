@@ -1,6 +1,5 @@
 // Stand-in for the NGUI user-interface package: labels, sprites, sliders, buttons, the rotation
 // tween and localization, with only the members that the game's scripts use.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UILabel : MonoBehaviour
@@ -61,21 +60,18 @@ public static class Localization
     public static string language = "English";
 
     /// <summary>
-    /// Translations of the selected language; the game's dictionaries are not here, so a key
-    /// without one reads as itself.
+    /// Selects the language and relabels every UILocalize; the game's dictionaries are missing, so
+    /// each key reads as itself.
     /// </summary>
-    public static readonly Dictionary<string, string> dictionary = new Dictionary<string, string>();
-
     public static void LoadAndSelect(string selected)
     {
         language = selected;
         foreach (UILocalize localize in Engine.LiveComponents<UILocalize>())
         {
             UILabel label = localize.GetComponent<UILabel>();
-            string text;
-            if (label != null && localize.key != null)
+            if (label != null)
             {
-                label.text = dictionary.TryGetValue(localize.key, out text) ? text : localize.key;
+                label.text = localize.key;
             }
         }
     }
