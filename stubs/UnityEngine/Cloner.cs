@@ -83,14 +83,22 @@ namespace UnityEngine
                 }
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    // The engine's serializer leaves out arrays of more than one dimension.
-                    bool multiDimensional = f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1;
-                    if (engineType || (!multiDimensional && ((f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false))))
+                    if (engineType || IsSerialized(f))
                     {
                         f.SetValue(copy, CopyValue(f.GetValue(source), map));
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// A script's field that the engine's serializer keeps: public or [SerializeField], and not
+        /// an array of more than one dimension, which it leaves out.
+        /// </summary>
+        static bool IsSerialized(FieldInfo f)
+        {
+            bool multiDimensional = f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1;
+            return !multiDimensional && ((f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false));
         }
 
         /// <summary>
@@ -103,14 +111,13 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false);
-                    if (serialized && f.GetValue(c) == null)
+                    if (IsSerialized(f) && f.GetValue(c) == null)
                     {
                         if (f.FieldType == typeof(string))
                         {
                             f.SetValue(c, "");
                         }
-                        else if (f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1)
+                        else if (f.FieldType.IsArray)
                         {
                             f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                         }

@@ -46,7 +46,7 @@ namespace UnityEngine
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
-            foreach (MonoBehaviour b in LiveScripts())
+            foreach (MonoBehaviour b in LiveComponents<MonoBehaviour>())
             {
                 if (!b.started && Runs(b))
                 {
@@ -89,7 +89,7 @@ namespace UnityEngine
 
         static void Each(string method)
         {
-            foreach (MonoBehaviour b in LiveScripts())
+            foreach (MonoBehaviour b in LiveComponents<MonoBehaviour>())
             {
                 if (b.started && Runs(b))
                 {
@@ -103,34 +103,21 @@ namespace UnityEngine
             return !b.destroyed && b.enabled && b.gameObject.IsLive;
         }
 
-        static List<MonoBehaviour> LiveScripts()
+        /// <summary>Every component of this type on the live objects of the scene.</summary>
+        internal static List<T> LiveComponents<T>() where T : Component
         {
-            List<MonoBehaviour> found = new List<MonoBehaviour>();
+            List<T> found = new List<T>();
             foreach (GameObject go in AllObjects())
             {
                 if (go.IsLive)
                 {
                     foreach (Component c in go.components)
                     {
-                        if (c is MonoBehaviour)
+                        if (c is T)
                         {
-                            found.Add((MonoBehaviour)c);
+                            found.Add((T)c);
                         }
                     }
-                }
-            }
-            return found;
-        }
-
-        internal static List<T> LiveComponents<T>() where T : Component
-        {
-            List<T> found = new List<T>();
-            foreach (GameObject go in AllObjects())
-            {
-                T c = go.GetComponent<T>();
-                if (go.IsLive && c != null)
-                {
-                    found.Add(c);
                 }
             }
             return found;
