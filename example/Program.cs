@@ -1,6 +1,6 @@
 // The start: does the engine's part. It builds the Menu scene, clicks Start match on the versus
-// screen, and in the ring presses action buttons as the UI would and fires the contact frame as
-// the animation would.
+// screen, and in the ring presses action buttons as the UI would, waits for the enemy's punch and
+// fires the contact frames as the animations would.
 using System;
 using UnityEngine;
 
@@ -22,6 +22,16 @@ public static class Program
         Punch("uppercut", hud.ButtonUpperCut_Left_Right);
         Punch("hook", hud.ButtonHook_Left_Right);
         Punch("double punch", hud.Button_DoublePunch);
+
+        // The enemy throws its own punch after 3 s of both fighters idle.
+        float end = Time.time + 5;
+        while (!playerAnimation.Share.hitOnPlayer && Time.time < end)
+        {
+            Engine.Tick();
+        }
+        Console.WriteLine("Enemy punches: attack " + AiAnimation.Share.animator.GetFloat("AttackBlend"));
+        Engine.Run(0.3f);
+        playerAnimation.Share.DamageDone(false);
 
         Console.WriteLine("Enemy life: " + GameConstants.enemyLife);
         Console.WriteLine("Player life: " + GameConstants.playerLife);

@@ -20,7 +20,7 @@ public class playerStatus : MonoBehaviour
 
     /// <summary>
     /// The active fighter's life drops, never below 0, and is stored for that fighter. At 0 the
-    /// player dies once.
+    /// player dies once and stops moving.
     /// </summary>
     public void Damage(float damage)
     {
@@ -35,6 +35,7 @@ public class playerStatus : MonoBehaviour
             isDead = true;
             GameConstants.isPlayerDead = true;
             playerAnimation.Share.Dead();
+            playerMovement._instance.Dead();
         }
     }
 }

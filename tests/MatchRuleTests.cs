@@ -70,18 +70,44 @@ public class MatchRuleTests : EngineTest
     }
 
     [Fact]
-    public void PlayerDamage_StopsAtZeroStoresTheActiveFightersLifeAndKills()
+    public void PlayerDamage_StopsAtZeroStoresTheActiveFightersLifeKillsAndStopsMovement()
     {
-        Ring();
+        RingScene ring = Ring();
         GameConstants.CurrentActivePlayer = 2; // as after a substitution
-        GameConstants.playerLife = 25;
-        playerStatus.instance.Damage(40);
+        GameConstants.playerLife = 3;
+        MatchTests.RunUntil(() => playerAnimation.Share.hitOnPlayer, 3.1f); // the enemy's punch
+        playerAnimation.Share.DamageDone(false);
         Assert.Equal(0f, GameConstants.playerLife);
         Assert.Equal(new float[] { 100, 0, 100 }, GameConstants.Players_Life);
         Assert.True(GameConstants.isPlayerDead);
-        Engine.Tick();
+        Engine.Run(1f);
         Assert.True(PlayerAnimator.GetBool("death"));
+        Vector3 before = ring.player.transform.position;
+        Engine.SetAxis("Horizontal", 1);
+        Engine.Run(0.5f);
+        Assert.Equal(before, ring.player.transform.position);
         Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void EnemyPunch_ACoveredPlayerDefendsItAndTheBlockOpensPastTheDefendableCount()
+    {
+        RingScene ring = Ring();
+        ring.hud.blockPressed();
+        for (int i = 1; i <= GameConstants.totalPunchesDefendable; i++)
+        {
+            MatchTests.RunUntil(() => AiScript.currentState == AiScript.EnemyState.attack, 4f);
+            Assert.Equal(i, playerAnimation.totalPunchDefended);
+            Assert.False(playerAnimation.Share.hitOnPlayer);
+            Engine.Run(1f);
+            Assert.False(PlayerAnimator.GetBool("impact"));
+            Assert.True(ring.hud.isBlocked);
+        }
+        MatchTests.RunUntil(() => AiScript.currentState == AiScript.EnemyState.attack, 4f);
+        Engine.Tick();
+        Assert.False(ring.hud.isBlocked);
+        Assert.True(ring.player.GetComponent<Animation>().IsPlaying("block_3"));
+        Assert.Equal(100f, GameConstants.playerLife);
     }
 
     [Fact]

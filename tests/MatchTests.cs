@@ -280,4 +280,21 @@ public class MatchTests : EngineTest
         Assert.Equal("testttt", Engine.loadedLevel);
         Assert.Empty(Engine.exceptions);
     }
+
+    [Fact]
+    public void G16_EnemyFacesThePlayerAndPunchesAfter3sIdle()
+    {
+        RingScene ring = Ring();
+        ring.enemy.transform.rotation = Quaternion.LookRotation(Vector3.right);
+        RunUntil(() => playerAnimation.Share.hitOnPlayer, 3.1f);
+        Assert.InRange(Time.time, 3f, 3.1f);
+        Assert.True(Vector3.Dot(ring.enemy.transform.forward, new Vector3(0, 0, -1)) > 0.99f);
+        Assert.True(EnemyAnimator.GetBool("attack"));
+        Assert.InRange(EnemyAnimator.GetFloat("AttackBlend"), 0f, 6f);
+        Engine.Run(0.3f);
+        Assert.True(PlayerAnimator.GetBool("impact"));
+        playerAnimation.Share.DamageDone(false); // the contact frame
+        Assert.Equal(95f, GameConstants.playerLife);
+        Assert.Empty(Engine.exceptions);
+    }
 }
