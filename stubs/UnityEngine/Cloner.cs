@@ -1,5 +1,5 @@
 // Stand-in for the engine's Instantiate: clones an object tree with its components, copying their
-// public and serialized fields, with references inside the tree pointing at the clones.
+// serialized fields, with references inside the tree pointing at the clones.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,8 +69,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Scripts keep their public and [SerializeField] fields; the engine's own components keep
-        /// all their state.
+        /// Scripts keep their serialized fields; the engine's own components keep all their state.
         /// </summary>
         static void CopyFields(Component source, Component copy, Dictionary<object, object> map)
         {
@@ -92,13 +91,13 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A script's field that the engine's serializer keeps: public or [SerializeField], and not
-        /// an array of more than one dimension, which it leaves out.
+        /// A script's field that the engine's serializer keeps: public and not [NonSerialized], and
+        /// not an array of more than one dimension, which it leaves out.
         /// </summary>
         static bool IsSerialized(FieldInfo f)
         {
             bool multiDimensional = f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1;
-            return !multiDimensional && ((f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false));
+            return !multiDimensional && f.IsPublic && !f.IsNotSerialized;
         }
 
         /// <summary>

@@ -63,9 +63,9 @@ namespace UnityEngine
                 }
                 isEnabled = value;
                 MonoBehaviour mb = this as MonoBehaviour;
-                if (mb != null && mb.awoken && owner.IsLive)
+                if (value && mb != null && mb.awoken && owner.IsLive)
                 {
-                    Engine.Call(mb, value ? "OnEnable" : "OnDisable");
+                    Engine.Call(mb, "OnEnable");
                 }
             }
         }

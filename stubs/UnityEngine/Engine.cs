@@ -295,7 +295,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
-            invokes.RemoveAll(delegate (PendingInvoke p) { return p.owner == owner && (method == null || p.method == method); });
+            invokes.RemoveAll(delegate (PendingInvoke p) { return p.owner == owner && p.method == method; });
         }
 
         static void RunInvokes()
@@ -351,25 +351,15 @@ namespace UnityEngine
             }
             if (!more)
             {
-                c.done = true;
                 coroutines.Remove(c);
                 return;
             }
             object current = c.routine.Current;
             c.resumeFrame = frame + 1;
             c.resumeAt = 0;
-            c.waitingFor = null;
             if (current is WaitForSeconds)
             {
                 c.resumeAt = Time.time + ((WaitForSeconds)current).seconds;
-            }
-            else if (current is Coroutine)
-            {
-                c.waitingFor = (Coroutine)current;
-            }
-            else if (current is IEnumerator)
-            {
-                c.waitingFor = StartCoroutine(c.owner, (IEnumerator)current);
             }
         }
 
@@ -379,10 +369,9 @@ namespace UnityEngine
             {
                 if (c.stopped || c.owner.destroyed || !c.owner.gameObject.IsLive)
                 {
-                    c.done = true;
                     coroutines.Remove(c);
                 }
-                else if (frame >= c.resumeFrame && Time.time >= c.resumeAt - 1e-4f && (c.waitingFor == null || c.waitingFor.done))
+                else if (frame >= c.resumeFrame && Time.time >= c.resumeAt - 1e-4f)
                 {
                     Step(c);
                 }

@@ -36,11 +36,6 @@ namespace UnityEngine
         {
             Engine.CancelInvoke(this, methodName);
         }
-
-        public void CancelInvoke()
-        {
-            Engine.CancelInvoke(this, null);
-        }
     }
 
     public class YieldInstruction
@@ -52,10 +47,8 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal bool stopped;
-        internal bool done;
         internal float resumeAt;
         internal int resumeFrame;
-        internal Coroutine waitingFor;
     }
 
     public sealed class WaitForSeconds : YieldInstruction

@@ -48,11 +48,6 @@ namespace UnityEngine
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         /// <summary>Clones a whole object tree with its scripts into the scene.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -79,11 +74,6 @@ namespace UnityEngine
             }
             obj.destroyed = true;
         }
-    }
-
-    [System.AttributeUsage(System.AttributeTargets.Field)]
-    public class SerializeField : System.Attribute
-    {
     }
 }
 

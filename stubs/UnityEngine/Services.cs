@@ -14,7 +14,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, A, C, D, M, S, X, Z, Space
+        A, C, D, M, S, X, Z, Space
     }
 
     public static class Input
