@@ -8,7 +8,7 @@ public class AdManager : MonoBehaviour {
 
 	public void ChangeState()
 	{
-		if (AdConstants.currentState == AdConstants.States.OnRewarded)
+		if(AdConstants.currentState == AdConstants.States.OnRewarded)
 		{
 			ShowOptions options = new ShowOptions();
 			options.resultCallback = HandleShowResult;
@@ -16,10 +16,12 @@ public class AdManager : MonoBehaviour {
 		}
 	}
 
-	/// <summary>Only a fully watched video earns the reward.</summary>
+	/// <summary>
+	/// Only a fully watched video earns the reward.
+	/// </summary>
 	void HandleShowResult(ShowResult result)
 	{
-		if (result == ShowResult.Finished && GameConstants.rewardCurrentState == GameConstants.AdRewardStates.MapLevel)
+		if(result == ShowResult.Finished && GameConstants.rewardCurrentState == GameConstants.AdRewardStates.MapLevel)
 		{
 			WatchVideo.instance.OnVideoComplete();
 		}

@@ -7,9 +7,7 @@ public class AiWeaponController : MonoBehaviour
 {
     public static AiWeaponController _instance;
 
-    /// <summary>The weapon held, or null.</summary>
     public GameObject weapon;
-    /// <summary>Where the weapon sits relative to the fighter holding it.</summary>
     public Vector3 holdPosition = new Vector3(0f, 1f, 0.5f);
 
     void Awake()
@@ -26,7 +24,9 @@ public class AiWeaponController : MonoBehaviour
         PutInHands();
     }
 
-    /// <summary>A held weapon goes to the enemy fighter who came in.</summary>
+    /// <summary>
+    /// A held weapon goes to the enemy fighter who came in.
+    /// </summary>
     public void setHandsForChair()
     {
         if (weapon != null)

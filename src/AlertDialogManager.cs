@@ -25,7 +25,7 @@ public class AlertDialogManager : MonoBehaviour {
 
 	public void confirmButtonClicked()
 	{
-		if (AlertDialogConfirmButtonClicked != null)
+		if(AlertDialogConfirmButtonClicked != null)
 		{
 			AlertDialogConfirmButtonClicked();
 		}

@@ -18,7 +18,9 @@ public class ClickManager : MonoBehaviour
         }
     }
 
-    /// <summary>True when this click comes within doubleClickTime of the previous one.</summary>
+    /// <summary>
+    /// True when this click comes within doubleClickTime of the previous one.
+    /// </summary>
     public bool DoubleClick()
     {
         bool isDouble = Time.time - lastClickTime < doubleClickTime;

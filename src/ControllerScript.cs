@@ -6,13 +6,17 @@ public class ControllerScript : MonoBehaviour {
 	public static int team2;
 	public static int secTeam2;
 
-	/// <summary>Name of fighter n; the names are placeholders until the art exists.</summary>
+	/// <summary>
+	/// Name of fighter n; the names are placeholders until the art exists.
+	/// </summary>
 	public static string getPlayerNameInt(int n)
 	{
 		return "Player_" + n;
 	}
 
-	/// <summary>Flag sprite of fighter n; a placeholder until the art exists.</summary>
+	/// <summary>
+	/// Flag sprite of fighter n; a placeholder until the art exists.
+	/// </summary>
 	public static string getTeamNameInt(int n)
 	{
 		return "flag_" + n;

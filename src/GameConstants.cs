@@ -11,7 +11,6 @@ public class GameConstants : MonoBehaviour {
 	public enum AdRewardStates {MapLevel}
 	public static AdRewardStates rewardCurrentState;
 
-	/// <summary>A team has three fighters.</summary>
 	public const int TotalPlayers = 3;
 
 	public static int mySelectedTeam;
@@ -29,7 +28,6 @@ public class GameConstants : MonoBehaviour {
 	public static int PLAYER_DEFENCE_VALUE;
 	public static int PLAYER_STRENGTH_VALUE;
 
-	/// <summary>Fighter numbers of the opponents in the next match.</summary>
 	static int[] selectedEnemies = new int[TotalPlayers];
 
 	// Match state. Lives run from 0 to 100.
@@ -68,10 +66,8 @@ public class GameConstants : MonoBehaviour {
 	public static int[] Attack_GetUp = {30, 31, 32, 33};
 	public static string[] Combos = {"Combo_1", "Combo_2", "Combo_3", "Combo_4", "Combo_5"};
 
-	/// <summary>Seconds between two attacks of the player.</summary>
 	public static float playerAttackRatio = 0.5f;
 	public static int totalPunchesDefendable = 3;
-	/// <summary>0..100.</summary>
 	public static float playerComboStamina;
 
 	public static void loadMySelectedTeam()
@@ -79,7 +75,9 @@ public class GameConstants : MonoBehaviour {
 		mySelectedTeam = PlayerPrefs.GetInt("mySelectedTeam", 1);
 	}
 
-	/// <summary>Fighter number at slot i of the player's team; fighters 1, 2, 3 by default.</summary>
+	/// <summary>
+	/// Fighter number at slot i of the player's team; fighters 1, 2, 3 by default.
+	/// </summary>
 	public static int GetSelectedPlayer(int i)
 	{
 		return PlayerPrefs.GetInt("SelectedPlayer_" + i, i + 1);

@@ -10,7 +10,9 @@ public class HUDMenu : MonoBehaviour
     public UISprite playerComboCircle;
     public UISprite ownFace1;
     public UISprite enemyFace1;
-    /// <summary>Found by the "Joystick" tag when not set.</summary>
+    /// <summary>
+    /// Found by the "Joystick" tag when not set.
+    /// </summary>
     public GameObject joystick;
 
     void Awake()
@@ -44,7 +46,9 @@ public class HUDMenu : MonoBehaviour
         joystick.SetActive(false);
     }
 
-    /// <summary>Shows the face of the enemy fighter coming in.</summary>
+    /// <summary>
+    /// Shows the face of the enemy fighter coming in.
+    /// </summary>
     public void UpdateEnemySubs()
     {
         enemyFace1.spriteName = "w_" + GameConstants.GetSelectedEnemy(GameConstants.Enemy_SelectedSubstitute - 1);

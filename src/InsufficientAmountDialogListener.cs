@@ -21,7 +21,7 @@ public class InsufficientAmountDialogListener : MonoBehaviour {
 
 	public void confirmButtonClicked()
 	{
-		if (AlertDialogConfirmButtonClicked != null)
+		if(AlertDialogConfirmButtonClicked != null)
 		{
 			AlertDialogConfirmButtonClicked();
 		}

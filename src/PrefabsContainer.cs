@@ -15,7 +15,9 @@ public class PrefabsContainer : MonoBehaviour {
 	public GameObject PauseMenu;
 	public GameObject ParentBoxerPrefab;
 	public GameObject InsufficientAmountDialogue;
-	/// <summary>The player's fighter shown in the menus, tagged "MenuPlayer".</summary>
+	/// <summary>
+	/// The player's fighter shown in the menus, tagged "MenuPlayer".
+	/// </summary>
 	public GameObject MenuPlayerPrefab;
 
 	void Awake()
@@ -23,10 +25,12 @@ public class PrefabsContainer : MonoBehaviour {
 		instance = this;
 	}
 
-	/// <summary>Puts the player's menu fighter into the scene unless one is already there.</summary>
+	/// <summary>
+	/// Puts the player's menu fighter into the scene unless one is already there.
+	/// </summary>
 	public void instantiateMenuPlayers()
 	{
-		if (GameObject.FindGameObjectWithTag("MenuPlayer") == null)
+		if(GameObject.FindGameObjectWithTag("MenuPlayer") == null)
 		{
 			Instantiate(MenuPlayerPrefab);
 		}

@@ -7,7 +7,6 @@ public class SubstituteEnemyManager : MonoBehaviour
 {
     public static SubstituteEnemyManager instance;
 
-    /// <summary>The walk target. Callers copy its localPosition to the enemy.</summary>
     public GameObject enemySubPositioner;
     public Transform benchPosition;
     public Transform entryPosition;

@@ -7,7 +7,6 @@ public class SubstitutePlayerManager : MonoBehaviour
 {
     public static SubstitutePlayerManager instance;
 
-    /// <summary>The walk target. Callers copy its localPosition to the player.</summary>
     public GameObject subPositioner;
     public Transform benchPosition;
     public Transform entryPosition;

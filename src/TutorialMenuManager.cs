@@ -61,7 +61,9 @@ public class TutorialMenuManager : MonoBehaviour
         CheckEnded();
     }
 
-    /// <summary>The first press of a step: the step stays open until it is pressed again.</summary>
+    /// <summary>
+    /// The first press of a step: the step stays open until it is pressed again.
+    /// </summary>
     public void PressAgain()
     {
     }
