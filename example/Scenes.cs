@@ -73,7 +73,10 @@ public static class Scenes
         return teams;
     }
 
-    /// <summary>Builds the Menu scene with the versus screen open.</summary>
+    /// <summary>
+    /// Builds the Menu scene with the versus screen open, and registers the sub-menus that the
+    /// scripts load from Resources.
+    /// </summary>
     public static MenuScene BuildMenu()
     {
         MenuScene menu = new MenuScene();
@@ -92,6 +95,8 @@ public static class Scenes
         menu.container.InsufficientAmountDialogue = BuildInsufficientAmountDialog();
         menu.container.VersusMenuPrefab = BuildVersusScreen();
         menu.container.clashModeMenu = BuildClashScreen();
+        Engine.RegisterResource("SubMenus/VersusMenu3d", menu.container.VersusMenuPrefab);
+        Engine.RegisterResource("SubMenus/AlertDialog", BuildAlertDialog());
 
         GameObject header = Make("Header", root, "Header");
         menu.header = header.AddComponent<HeaderMenuListener>();
@@ -189,6 +194,16 @@ public static class Scenes
         return dialog;
     }
 
+    static GameObject BuildAlertDialog()
+    {
+        GameObject dialog = Prefab("AlertDialog");
+        AlertDialogManager alert = dialog.AddComponent<AlertDialogManager>();
+        alert.descriptionLabel = Part<UILabel>("Description", dialog);
+        alert.coinWidget = Make("CoinWidget", dialog, null);
+        alert.closeButton = Make("CloseButton", dialog, null);
+        return dialog;
+    }
+
     /// <summary>Registers BuildRing as the loader of the GamePlay level.</summary>
     public static void RegisterGamePlay()
     {
@@ -217,7 +232,9 @@ public static class Scenes
         root.SetActive(false);
         ring.level = Part<LevelManager>("LevelManager", root);
         Part<ClickManager>("ClickManager", root);
-        Make("SoundEffectManager", root, "SoundEffectManager");
+        GameObject sounds = Make("SoundEffectManager", root, "SoundEffectManager");
+        sounds.AddComponent<AudioSource>();
+        sounds.AddComponent<SoundEffectManager>();
         Make("RingCenter", root, "RingCenter");
         Make("Wall", root, "wall");
         ring.level.ringOrigin = Make("RingOrigin", root, null);
@@ -244,7 +261,7 @@ public static class Scenes
         Part<PlayerSubstituteManager>("SubstituteCheck", ring.player);
         GameObject playerCollider = Make("PlayerCollider", ring.player, "PlayerCollider");
         playerCollider.AddComponent<CapsuleCollider>();
-        playerCollider.AddComponent<ChairController>().chair = ring.chair;
+        playerCollider.AddComponent<ChairController>();
         Make("EntrancePlayerFocus", ring.player, "EntrancePlayerFocus").AddComponent<TweenRotation>().enabled = false;
         Make("PlayerCameraFocus", ring.player, "PlayerCamerFocus");
         ring.level.currentPlayer = ring.player;

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts the swap when the player, walking for a substitution, reaches the chosen substitute, and
-/// ends the walk once the new fighter is active. Sits in the player's children.
+/// Starts the swap when the player, walking for a substitution (in the tutorial too), reaches the
+/// chosen substitute, and ends the walk once the new fighter is active. Sits in the player's
+/// children.
 /// </summary>
 public class PlayerSubstituteManager : MonoBehaviour
 {
@@ -14,12 +15,15 @@ public class PlayerSubstituteManager : MonoBehaviour
     {
         if (!isSubstitutionTriggered)
         {
-            if (ActionSwipeListener.instance.isSubstitutionTriggered)
+            if (ActionSwipeListener.instance.isSubstitutionTriggered || GameConstants.inTutotialSubstitute)
             {
                 GameObject sub = LevelManager.instance.Player_Substitutes[GameConstants.SelectedSubstitute - 1];
                 if (Vector3.Distance(LevelManager.instance.currentPlayer.transform.position, sub.transform.position) < reachDistance)
                 {
-                    isSubstitutionTriggered = true;
+                    // The tutorial's walk ends here. The tutorial never makes the new fighter
+                    // active, so only the swap outside it is held until that happens.
+                    isSubstitutionTriggered = ActionSwipeListener.instance.isSubstitutionTriggered;
+                    GameConstants.inTutotialSubstitute = false;
                     ActionSwipeListener.instance.StartCoroutine(ActionSwipeListener.instance.switchPlayers());
                 }
             }

@@ -1,4 +1,6 @@
 // The rules the GamePlay jobs rest on, and checks for the slips fixed in the given scripts.
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -111,18 +113,38 @@ public class MatchRuleTests : EngineTest
     }
 
     [Fact]
-    public void EnemyLife_StopsAtZeroIsStoredAndTheEnemyPlaysDeath()
+    public void EnemyLife_StopsAtZeroIsStoredAndTheEnemyPlaysDeathAndItsSound()
     {
         RingScene ring = Ring();
         GameConstants.enemyLife = 3;
         ring.hud.Button_DoublePunch();
         Engine.Run(0.3f);
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
         playerAnimation.Share.DamageDone(false);
+        Console.SetOut(console);
+        Assert.DoesNotContain("no receiver", log.ToString()); // the death sound's SendMessage
         Assert.Equal(0f, GameConstants.enemyLife);
         Assert.Equal(0f, GameConstants.Enemies_Life[0]);
         Assert.True(EnemyAnimator.GetBool("death"));
         Assert.False(AiAnimation.Share.enabled);
         Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void Pickup_NoneWhileDisabledOrWhileTheEnemyHoldsTheWeapon()
+    {
+        RingScene ring = Ring();
+        ring.level.Deactivate_PickupItems(); // as during a substitution
+        ring.chair.transform.position = ring.player.transform.position;
+        Engine.Tick();
+        Assert.False(GameConstants.canAttackWithWeapon);
+        ring.level.Activate_PickupItems();
+        AiWeaponController._instance.AssignToHand(ring.chair); // as the enemy's weapon strike takes it
+        ring.player.transform.position = ring.chair.transform.position;
+        Engine.Tick();
+        Assert.False(GameConstants.canAttackWithWeapon);
     }
 
     [Fact]

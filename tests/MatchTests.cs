@@ -1,4 +1,4 @@
-// One short test for each GamePlay job (G1..G14 in JOBS.md), run in the ring that Scenes.BuildRing builds.
+// One short test for each job of the GamePlay scene, run in the ring that Scenes.BuildRing builds.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -38,14 +38,36 @@ public class MatchTests : EngineTest
         Assert.Empty(Engine.exceptions);
     }
 
+    /// <summary>
+    /// Walks the player with the joystick onto the chair, laid 1.5 units to the camera's right.
+    /// </summary>
+    internal static void WalkOntoTheChair(RingScene ring)
+    {
+        Engine.SetAxis("Horizontal", 1);
+        Engine.Tick(); // the joystick is read; the camera holds still while the player moves
+        Vector3 right = ring.entranceCamera.transform.TransformDirection(Vector3.right);
+        ring.chair.transform.position = ring.player.transform.position + new Vector3(right.x, 0, right.z).normalized * 1.5f;
+        RunUntil(() => GameConstants.canAttackWithWeapon, 3);
+        Engine.SetAxis("Horizontal", 0);
+        Engine.Tick();
+    }
+
+    /// <summary>Presses once both fighters are idle and the cooldown is over.</summary>
+    internal static void PressWhenReady(Action press)
+    {
+        RunUntil(() => AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle && ActionSwipeListener.instance.canAttack, 5);
+        press();
+    }
+
     [Theory]
     [InlineData(false, 7)]
     [InlineData(true, 33)]
-    public void G2_WithAWeaponReadyAPunchButtonTakesUpTheChairAndStrikes(bool table, int attack)
+    public void G2_WalkingOntoAWeaponPicksItUpAndAPunchButtonStrikesWithIt(bool table, int attack)
     {
         RingScene ring = Ring();
-        GameConstants.canAttackWithWeapon = true; // as picking up the weapon leaves it
-        GameConstants.isWeaponTable = table;
+        ring.chair.GetComponent<PickItemManager>().isTable = table;
+        WalkOntoTheChair(ring);
+        Assert.Equal(table, GameConstants.isWeaponTable);
         ring.hud.ButtonHook_Left_Right();
         Assert.Equal(ring.level.Players[0].transform, ring.chair.transform.parent);
         Assert.False(PlayerAnimator.GetBool("attack"));
@@ -114,11 +136,10 @@ public class MatchTests : EngineTest
     {
         // The pause menu prefab comes from the menu scene's container, which the game opens first.
         Scenes.BuildMenu();
-        PrefabsContainer.instance.PauseMenu.tag = "PauseMenu";
         Application.LoadLevel("GamePlay");
         Engine.Run(0.2f);
         ActionSwipeListener.instance.pauseButtonClicked();
-        Assert.NotNull(GameObject.FindGameObjectWithTag("PauseMenu"));
+        Assert.Single(Named("PauseMenu(Clone)"));
         Assert.False(HUDMenu.Share.joystick.activeSelf);
         Assert.Empty(Engine.exceptions);
     }
@@ -278,6 +299,37 @@ public class MatchTests : EngineTest
         Engine.ClickButton("reset");
         Engine.Tick();
         Assert.Equal("testttt", Engine.loadedLevel);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void G15_TutorialButtonsReportEachStepUntilTheTutorialEnds()
+    {
+        GameConstants.mode = GameConstants.GameMode.TUTORIAL;
+        RingScene ring = Ring();
+        ActionSwipeListener hud = ring.hud;
+        TutorialMenuManager tutorial = TutorialMenuManager.instance;
+        PressWhenReady(hud.Button_Jab_Cross);
+        Assert.Equal(1f, PlayerAnimator.GetFloat("AttackBlend"));
+        Assert.False(tutorial.jabDone); // press again
+        PressWhenReady(hud.Button_Jab_Cross);
+        Assert.Equal(4f, PlayerAnimator.GetFloat("AttackBlend"));
+        Assert.True(tutorial.jabDone);
+        foreach (Action press in new Action[] { hud.ButtonHook_Left_Right, hud.ButtonHook_Left_Right, hud.ButtonUpperCut_Left_Right, hud.ButtonUpperCut_Left_Right, hud.Button_DoublePunch })
+        {
+            PressWhenReady(press);
+        }
+        WalkOntoTheChair(ring);
+        PressWhenReady(hud.Button_Jab_Cross);
+        Engine.Run(0.75f);
+        Assert.True(tutorial.weaponAttackDone);
+        Assert.False(tutorial.tutorialEnded);
+
+        PressWhenReady(delegate { hud.Substitute(hud.substituteButton.transform.GetChild(1).gameObject); });
+        RunUntil(() => tutorial.comboDone, 60); // the walk to the bench, the swap and the entry combo
+        Assert.True(ring.level.Players[1].activeSelf);
+        Assert.Contains(PlayerAnimator.GetFloat("AttackBlend"), ComboAttacks);
+        Assert.True(tutorial.tutorialEnded);
         Assert.Empty(Engine.exceptions);
     }
 

@@ -83,11 +83,12 @@ public class MenuRuleTests : MenuTest
         Assert.Equal(0, PlayerPrefs.GetInt("ClashWinner"));
 
         clash.nextButtonClicked();
-        Assert.Single(Named("SubMenus/AlertDialog(Clone)"));
-        Assert.Empty(Named("SubMenus/VersusMenu3d(Clone)"));
+        Engine.Tick();
+        GameObject alert = Named("AlertDialog(Clone)")[0];
+        Assert.Single(Named("VersusMenu(Clone)")); // only the one the menu opened with
+        Assert.False(alert.GetComponent<AlertDialogManager>().coinWidget.activeSelf);
 
-        // The alert placeholder has no script; a dialog's confirm button raises the shared event.
-        new GameObject("AlertDialog").AddComponent<AlertDialogManager>().confirmButtonClicked();
+        alert.GetComponent<AlertDialogManager>().confirmButtonClicked();
 
         Assert.Equal(0, PlayerPrefs.GetInt("clashMatchNumber"));
         Assert.Equal(1, PlayerPrefs.GetInt("ClashWinner"));
@@ -185,8 +186,7 @@ public class MenuRuleTests : MenuTest
         StoreClash(0, true);
         MenuScene menu = Scenes.BuildMenu();
         OpenClash(menu).nextButtonClicked();
-        // Next opens "SubMenus/VersusMenu3d", a blank placeholder here; the container's versus screen stands in.
-        GameObject screen = Object.Instantiate(menu.container.VersusMenuPrefab);
+        GameObject screen = SelectEnemyPlayerScript.Share.gameObject;
 
         List<string> opponents = Opponents(screen);
         for (int j = 0; j < 3; j++)

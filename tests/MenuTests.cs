@@ -1,4 +1,4 @@
-// The Menu scene jobs M1..M9 (see JOBS.md), run in the scene built by Scenes.BuildMenu().
+// One short test for each job of the Menu scene, run in the scene built by Scenes.BuildMenu().
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,20 +10,6 @@ using Object = UnityEngine.Object;
 /// <summary>Looks up and opens the menu screens as the scripts and the UI do.</summary>
 public abstract class MenuTest : EngineTest
 {
-    /// <summary>The live objects in the scene with this name (a script's clone is named path + "(Clone)").</summary>
-    protected static List<GameObject> Named(string name)
-    {
-        List<GameObject> found = new List<GameObject>();
-        foreach (GameObject go in Engine.AllObjects())
-        {
-            if (go.name == name)
-            {
-                found.Add(go);
-            }
-        }
-        return found;
-    }
-
     /// <summary>Opens the clash screen as the main menu does; Start runs in the next frame.</summary>
     protected static ClashModeMenuListener OpenClash(MenuScene menu)
     {
@@ -111,7 +97,7 @@ public class MenuTests : MenuTest
 
         Assert.Equal(1, PlayerPrefs.GetInt("clashMatchNumber"));
         Assert.Equal(1, PlayerPrefs.GetInt("ClashWinner"));
-        Assert.Single(Named("SubMenus/VersusMenu3d(Clone)"));
+        Assert.Equal(2, Named("VersusMenu(Clone)").Count); // the clash screen opened the versus screen
         Assert.True(menu.headerMenu.activeSelf);
         Assert.True(clash == null);
     }

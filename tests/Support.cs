@@ -64,6 +64,20 @@ public abstract class EngineTest : IDisposable
         return value;
     }
 
+    /// <summary>The live objects in the scene with this name (a script's clone is named path + "(Clone)").</summary>
+    protected static List<GameObject> Named(string name)
+    {
+        List<GameObject> found = new List<GameObject>();
+        foreach (GameObject go in Engine.AllObjects())
+        {
+            if (go.name == name)
+            {
+                found.Add(go);
+            }
+        }
+        return found;
+    }
+
     /// <summary>The GamePlay scene after the HUD has looked up the fighters (0.1 s into the level).</summary>
     protected static RingScene Ring()
     {

@@ -1,5 +1,5 @@
 // The engine's own part of the stand-in: the scene, the frame loop in the engine's order, coroutines
-// and Invoke, prefabs, scene loaders, the held input, and a reset between runs and tests.
+// and Invoke, prefabs, resources, scene loaders, the held input, and a reset between runs and tests.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
         static readonly Dictionary<string, Action> sceneLoaders = new Dictionary<string, Action>();
+        internal static readonly Dictionary<string, GameObject> resources = new Dictionary<string, GameObject>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         internal static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -173,6 +174,12 @@ namespace UnityEngine
         public static void RegisterScene(string level, Action build)
         {
             sceneLoaders[level] = build;
+        }
+
+        /// <summary>Resources.Load hands out this prefab for the path.</summary>
+        public static void RegisterResource(string path, GameObject prefab)
+        {
+            resources[path] = prefab;
         }
 
         internal static void LoadLevel(string level)
@@ -410,7 +417,9 @@ namespace UnityEngine
 
         // ---- reset ----
 
-        /// <summary>Clears the scene, time, input, PlayerPrefs, scene loaders and saved files.</summary>
+        /// <summary>
+        /// Clears the scene, time, input, PlayerPrefs, scene loaders, resources and saved files.
+        /// </summary>
         public static void Reset()
         {
             foreach (GameObject root in roots.ToArray())
@@ -421,6 +430,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             sceneLoaders.Clear();
+            resources.Clear();
             heldKeys.Clear();
             axes.Clear();
             exceptions.Clear();

@@ -123,11 +123,17 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>
-        /// The game's art is missing: every path loads a blank placeholder prefab named after the
-        /// path, carrying an Animator, since the models these scripts load are animated.
+        /// The prefab that the engine's part registered for the path. The game's art is missing:
+        /// any other path loads a blank placeholder prefab named after the path, carrying an
+        /// Animator, since the models these scripts load are animated.
         /// </summary>
         public static Object Load(string path)
         {
+            GameObject registered;
+            if (Engine.resources.TryGetValue(path, out registered))
+            {
+                return registered;
+            }
             GameObject placeholder = Engine.MakePrefab(new GameObject(path));
             placeholder.AddComponent<Animator>();
             return placeholder;
