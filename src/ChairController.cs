@@ -7,11 +7,12 @@ public class ChairController : MonoBehaviour
 {
     public static ChairController _instance;
 
-    /// <summary>Taken from this object when not set.</summary>
+    /// <summary>
+    /// Taken from this object when not set.
+    /// </summary>
     public Collider colliderThis;
     public bool weaponAttackCompleted;
     public GameObject chair;
-    /// <summary>Where the chair sits relative to the fighter holding it.</summary>
     public Vector3 holdPosition = new Vector3(0f, 1f, 0.5f);
 
     void Awake()
@@ -31,7 +32,9 @@ public class ChairController : MonoBehaviour
         PutInHands();
     }
 
-    /// <summary>The chair stays where it is, and the player has no weapon any more.</summary>
+    /// <summary>
+    /// The chair stays where it is, and the player has no weapon any more.
+    /// </summary>
     public void DropChair()
     {
         if (chair != null)
@@ -42,7 +45,9 @@ public class ChairController : MonoBehaviour
         GameConstants.canAttackWithWeapon = false;
     }
 
-    /// <summary>A held chair goes to the fighter who came in.</summary>
+    /// <summary>
+    /// A held chair goes to the fighter who came in.
+    /// </summary>
     public void setHandsForChair()
     {
         if (GameConstants.weaponEnabled)

@@ -21,7 +21,6 @@ public class LevelManager : MonoBehaviour
     public List<GameObject> Player_Substitutes = new List<GameObject>();
     public List<GameObject> Enemy_Substitutes = new List<GameObject>();
 
-    /// <summary>The weapons lying in the ring, each with a PickItemManager.</summary>
     public List<GameObject> pickupItems = new List<GameObject>();
 
     public bool substitute;
@@ -34,7 +33,9 @@ public class LevelManager : MonoBehaviour
         }
     }
 
-    /// <summary>Both fighters take the pin hold.</summary>
+    /// <summary>
+    /// Both fighters take the pin hold.
+    /// </summary>
     public void Pin()
     {
         playerAnimation.Share.animator.SetBool("pin", true);

@@ -7,7 +7,9 @@ using UnityEngine;
 /// </summary>
 public class PlayerSubstituteManager : MonoBehaviour
 {
-    /// <summary>Set while the swap runs; playerMovement stops walking while it is set.</summary>
+    /// <summary>
+    /// Set while the swap runs; playerMovement stops walking while it is set.
+    /// </summary>
     public bool isSubstitutionTriggered;
     public float reachDistance = 1f;
 

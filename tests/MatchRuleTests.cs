@@ -9,11 +9,6 @@ public class MatchRuleTests : EngineTest
     static Animator PlayerAnimator { get { return playerAnimation.Share.animator; } }
     static Animator EnemyAnimator { get { return AiAnimation.Share.animator; } }
 
-    static UIButton SubButton(RingScene ring, int i)
-    {
-        return ring.hud.substituteButton.transform.GetChild(i).GetComponent<UIButton>();
-    }
-
     [Fact]
     public void AttackGate_ASecondPressWithinTheCooldownIsRefusedThenAllowed()
     {
@@ -148,50 +143,14 @@ public class MatchRuleTests : EngineTest
     }
 
     [Fact]
-    public void Substitution_WalkToTheBenchThenSwapAfter3sThenControlAfter3sMore()
+    public void SubButtons_StayDisabledNearTheBench()
     {
         RingScene ring = Ring();
-        GameConstants.Players_Life[2] = 70;
-        Engine.Run(10f);
-        Transform player = ring.player.transform;
-        Vector3 bench = ring.level.Player_Substitutes[2].transform.position;
-        PlayerSubstituteManager swap = ring.player.GetComponentInChildren<PlayerSubstituteManager>();
-        ring.hud.Substitute(ring.hud.substituteButton.transform.GetChild(2).gameObject);
-        float before = Vector3.Distance(player.position, bench);
-        Engine.Run(1f);
-        Assert.InRange(before - Vector3.Distance(player.position, bench), 0.25f, 0.35f);
-        MatchTests.RunUntil(() => swap.isSubstitutionTriggered, 30);
-        Assert.True(Vector3.Distance(player.position, bench) < 1f);
-        Engine.Run(2.9f);
-        Assert.True(ring.level.Players[0].activeSelf);
-        Engine.Run(0.2f);
-        Assert.False(ring.level.Players[0].activeSelf || ring.level.Players[1].activeSelf);
-        Assert.True(ring.level.Players[2].activeSelf);
-        Assert.Equal(70f, GameConstants.playerLife);
-        Engine.Run(2.8f);
-        Assert.Equal(1, GameConstants.CurrentActivePlayer);
-        Engine.Run(0.3f);
-        Assert.Equal(3, GameConstants.CurrentActivePlayer);
-        Assert.False(swap.isSubstitutionTriggered);
-        Assert.Empty(Engine.exceptions);
-    }
-
-    [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void SubButtons_EnableOnlyAfter10sAwayFromTheBench(bool nearBench)
-    {
-        RingScene ring = Ring();
-        if (nearBench)
-        {
-            ring.player.transform.position = new Vector3(-4, 0, -4);
-        }
-        Engine.Run(9.6f);
-        Assert.False(SubButton(ring, 0).isEnabled || SubButton(ring, 1).isEnabled || SubButton(ring, 2).isEnabled);
-        Engine.Run(0.6f);
+        ring.player.transform.position = new Vector3(-4, 0, -4);
+        Engine.Run(10.2f);
         for (int i = 0; i < GameConstants.TotalPlayers; i++)
         {
-            Assert.Equal(!nearBench, SubButton(ring, i).isEnabled);
+            Assert.False(ring.hud.substituteButton.transform.GetChild(i).GetComponent<UIButton>().isEnabled);
         }
     }
 

@@ -112,19 +112,36 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G5_SubstituteSwapsTheFighterAndItsLifeAndTheButtonShowsWhoLeft()
+    public void G5_SubstituteWalksToTheBenchSwapsTheFighterAndItsLifeAndTheButtonShowsWhoLeft()
     {
         RingScene ring = Ring();
         GameConstants.Players_Life[1] = 60;
         GameObject button = ring.hud.substituteButton.transform.GetChild(1).gameObject;
-        Engine.Run(10f);
+        Engine.Run(9.6f);
+        Assert.False(button.GetComponent<UIButton>().isEnabled);
+        Engine.Run(0.6f);
         Assert.True(button.GetComponent<UIButton>().isEnabled);
-        ring.hud.Substitute(button);
-        RunUntil(() => GameConstants.CurrentActivePlayer == 2, 40);
-        Engine.Run(3f); // the new fighter sprints in and plays the entry combo
+        Transform player = ring.player.transform;
+        Vector3 bench = ring.level.Player_Substitutes[1].transform.position;
+        PlayerSubstituteManager swap = ring.player.GetComponentInChildren<PlayerSubstituteManager>();
+        PressWhenReady(delegate { ring.hud.Substitute(button); });
+        float before = Vector3.Distance(player.position, bench);
+        Engine.Run(1f);
+        Assert.InRange(before - Vector3.Distance(player.position, bench), 0.25f, 0.35f);
+        RunUntil(() => swap.isSubstitutionTriggered, 30);
+        Assert.True(Vector3.Distance(player.position, bench) < 1f);
+        Engine.Run(2.9f);
+        Assert.True(ring.level.Players[0].activeSelf);
+        Engine.Run(0.2f); // the swap, 3 s after reaching the bench
+        Assert.False(ring.level.Players[0].activeSelf || ring.level.Players[2].activeSelf);
         Assert.True(ring.level.Players[1].activeSelf);
-        Assert.False(ring.level.Players[0].activeSelf);
         Assert.Equal(60f, GameConstants.playerLife);
+        Engine.Run(2.8f);
+        Assert.Equal(1, GameConstants.CurrentActivePlayer);
+        Engine.Run(0.3f); // control, 3 s after the swap
+        Assert.Equal(2, GameConstants.CurrentActivePlayer);
+        Assert.False(swap.isSubstitutionTriggered);
+        Engine.Run(3f); // the new fighter sprints in and plays the entry combo
         Assert.Contains(PlayerAnimator.GetFloat("AttackBlend"), ComboAttacks);
         Assert.Equal("1", button.name);
         Assert.Equal("w_1", ring.hud.subAvatar[1].spriteName);

@@ -40,6 +40,7 @@ public class MenuRuleTests : MenuTest
     [Theory]
     [InlineData(0, 1)]
     [InlineData(1, 2)]
+    [InlineData(2, 6)] // slip 9: the next opponent after two wins was another team
     [InlineData(3, 14)]
     [InlineData(4, 14)]
     public void ClashBracketFillsRoundByRoundAfterWins(int matches, int opponent)
@@ -275,43 +276,12 @@ public class MenuRuleTests : MenuTest
     // ---- slips ----
 
     [Fact]
-    public void Slip2_Super16LoadFillsTheQuarterFinalTeams()
-    {
-        ClashGameStorage.clashS16Save(NewTeams(8));
-        ClashConstants.clashQuarterFinalTeams.Clear();
-
-        ClashGameStorage.clashS16Load();
-
-        Assert.Equal(8, ClashConstants.clashQuarterFinalTeams.Count);
-    }
-
-    [Fact]
     public void Slip3_TournamentSaveIsReadBackAsSaved()
     {
         ClashConstants.clashSavetournamentStaticVariablesValue();
         ClashConstants.clashLoadtournamentStaticVariablesValue();
 
         Assert.Equal(1, ClashConstants.clashTournamentSave);
-    }
-
-    [Fact]
-    public void Slip6_VersusShowsThePlayersOwnTeamFlag()
-    {
-        PlayerPrefs.SetInt("mySelectedTeam", 25);
-        MenuScene menu = Scenes.BuildMenu();
-
-        Assert.Equal("flag_25", menu.versusScreen.GetComponent<SelectEnemyPlayerScript>().team1Flag.spriteName);
-    }
-
-    [Fact]
-    public void Slip9_AfterTwoMatchesTheNextOpponentIsTeamSix()
-    {
-        StoreClash(2, true);
-        ClashModeMenuListener clash = OpenClash(Scenes.BuildMenu());
-
-        Assert.Equal(TeamRow(6), Row(clash.semiFinalist[1]));
-        Assert.Equal(",,", Row(clash.Finalist[1]));
-        AssertNextOpponent(6);
     }
 
     [Fact]

@@ -106,24 +106,28 @@ public class MenuTests : MenuTest
     public void M3_ClashTeamListsRoundTripThroughTheirFiles()
     {
         ClashGameStorage.clashSave(NewTeams(1));
+        ClashGameStorage.clashS16Save(NewTeams(2));
         ClashGameStorage.clashS8Save(NewTeams(3));
         ClashGameStorage.clashS4Save(NewTeams(4));
         ClashGameStorage.clashFinalSave(NewTeams(5));
-        foreach (string file in new string[] { "clashTeamInfo.dat", "clashSuper8TeamInfo.dat", "clashSFTeamInfo.dat", "clashfinalTeamInfo.dat" })
+        foreach (string file in new string[] { "clashTeamInfo.dat", "clashSuper16TeamInfo.dat", "clashSuper8TeamInfo.dat", "clashSFTeamInfo.dat", "clashfinalTeamInfo.dat" })
         {
             Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, file)), file);
         }
         ClashConstants.clashPlayingTeams = new ArrayList();
+        ClashConstants.clashQuarterFinalTeams = new ArrayList();
         ClashConstants.clashKOTeams = new ArrayList();
         ClashConstants.clashSFTeams = new ArrayList();
         ClashConstants.clashFinalTeams = new ArrayList();
 
         ClashGameStorage.clashLoad();
+        ClashGameStorage.clashS16Load();
         ClashGameStorage.clashS8Load();
         ClashGameStorage.clashSFLoad();
         ClashGameStorage.clashFinalLoad();
 
         Assert.Single(ClashConstants.clashPlayingTeams);
+        Assert.Equal(2, ClashConstants.clashQuarterFinalTeams.Count); // slip 2: it filled another list
         Assert.Equal(3, ClashConstants.clashKOTeams.Count);
         Assert.Equal(4, ClashConstants.clashSFTeams.Count);
         Assert.Equal(5, ClashConstants.clashFinalTeams.Count);
@@ -173,6 +177,7 @@ public class MenuTests : MenuTest
         ControllerScript.team2 = 7;
         ControllerScript.secTeam2 = 9;
         PlayerPrefs.SetString("PlayerName", "Max");
+        PlayerPrefs.SetInt("mySelectedTeam", 25);
         MenuScene menu = Scenes.BuildMenu();
         SelectEnemyPlayerScript versus = menu.versusScreen.GetComponent<SelectEnemyPlayerScript>();
 
@@ -183,6 +188,7 @@ public class MenuTests : MenuTest
             Assert.Equal("Prefabs/Opponent/Opponent_" + GameConstants.GetSelectedEnemy(i) + "(Clone)", opponents[i]);
         }
         Assert.Equal("Max", versus.team1Name.text);
+        Assert.Equal("flag_25", versus.team1Flag.spriteName); // slip 6: it showed another flag
         Assert.Equal("Player_7", versus.team2Name.text);
         Assert.Equal("flag_7", versus.team2Flag.spriteName);
         Assert.Equal("7", versus.RankLabel.text);
