@@ -23,7 +23,7 @@ public class PickItemManager : MonoBehaviour
         {
             GameConstants.canAttackWithWeapon = true;
             GameConstants.isWeaponTable = isTable;
-            playerCollider.GetComponent<ChairController>().chair = gameObject;
+            ChairController._instance.chair = gameObject;
         }
         inReach = reached;
     }
