@@ -17,8 +17,8 @@ public class PickItemManager : MonoBehaviour
     /// </summary>
     void Update()
     {
-        GameObject playerCollider = GameObject.FindGameObjectWithTag("PlayerCollider");
-        bool reached = playerCollider != null && Vector3.Distance(playerCollider.transform.position, transform.position) < reachDistance;
+        // ChairController sits on the player's collider.
+        bool reached = Vector3.Distance(ChairController._instance.transform.position, transform.position) < reachDistance;
         if (reached && !inReach && !IsHeld())
         {
             GameConstants.canAttackWithWeapon = true;
