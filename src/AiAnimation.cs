@@ -89,6 +89,7 @@ public class AiAnimation : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
+		animationState = animator.GetCurrentAnimatorStateInfo(0);
 		// death is never set inside this class, so this branch runs only if something else changes
 		// it.
 		if(death){
@@ -193,6 +194,7 @@ public class AiAnimation : MonoBehaviour {
 		}
 		stopAnimation(currentAnimation);
 		stopAnimation("dodge");
+		currentAnimation = "walking";
 		playAnimation("walking");
 		animator.SetFloat("BlendValue",1);
 		playAnimation(currentAnimation);
@@ -322,9 +324,9 @@ public class AiAnimation : MonoBehaviour {
 				yield return new WaitForSeconds(0.25f);
 			}
 		}
-		if(impactType > 29){			
+		if(impactNo > 29){			
 			animator.SetBool("GetUp",true);
-			if(impactType == 33){
+			if(impactNo == 33){
 				yield return new WaitForSeconds(0.6f);
 			}
 		}

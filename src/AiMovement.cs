@@ -246,6 +246,7 @@ public class AiMovement : MonoBehaviour {
 							AiScript.currentState = AiScript.EnemyState.idle;
 							return;
 						}
+						return;
 					}
 					transform.localPosition += transform.forward * Time.deltaTime * sprintSpeed;
 					AiAnimation.Share.Walk(0);

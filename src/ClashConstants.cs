@@ -51,6 +51,7 @@ public class ClashConstants : MonoBehaviour{
 	{
 		clashPlayingTeams.Clear ();
 		clashQuarterFinalTeams.Clear ();
+		clashKOTeams.Clear ();
 		clashSFTeams.Clear ();
 		clashFinalTeams.Clear ();
 		matchNumber = 0;

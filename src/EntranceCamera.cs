@@ -68,10 +68,9 @@ public class EntranceCamera : MonoBehaviour
 				target.gameObject.GetComponent<TweenRotation>().from = fromRotation;
 				target.gameObject.GetComponent<TweenRotation>().to = toRotation;
 				
-				// Distance grows by 0.5 each frame and only stops on an exact match with
-				// Distance_2nd; from 10 it never equals -10, so the zoom keeps growing while
-				// changeDistance is set.
-				if(distance != Distance_2nd)
+				// Distance grows by 0.5 each frame until it reaches Distance_2nd; at the default
+				// -10 it does not grow.
+				if(distance < Distance_2nd)
 				{
 					distance+=0.5f;
 					height+=0.02f;
@@ -100,7 +99,7 @@ public class EntranceCamera : MonoBehaviour
 				enemyPlayer.gameObject.GetComponent<TweenRotation>().from = fromRotation;
 				enemyPlayer.gameObject.GetComponent<TweenRotation>().to = toRotation;
 				
-				if(distance != Distance_2nd)
+				if(distance < Distance_2nd)
 				{
 					distance+=0.5f;
 					height+=0.02f;

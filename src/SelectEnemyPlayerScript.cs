@@ -86,6 +86,8 @@ public class SelectEnemyPlayerScript : MonoBehaviour
         if ((GameConstants.mode == GameConstants.GameMode.MAP_MATCH) && !enemyinstantiated)
         {
             SelectEnemyPlayers();
+            playerNum = GameConstants.GetSelectedEnemy(0);
+            subPlayerNum = GameConstants.GetSelectedEnemy(1);
             PlayerChangeButtons.SetActive(false);
             enemyinstantiated = true;
             PlayerChangeButtons.SetActive(false);
@@ -98,6 +100,8 @@ public class SelectEnemyPlayerScript : MonoBehaviour
         else if (GameConstants.mode == GameConstants.GameMode.CLASHMODE)
         {
             // Clash mode reuses enemies chosen earlier and instantiates one per slot.
+            playerNum = GameConstants.GetSelectedEnemy(0);
+            subPlayerNum = GameConstants.GetSelectedEnemy(1);
             for (int i = 0; i < GameConstants.TotalPlayers; i++)
                 InstantiateMyEnemies(enemiesTransforms[i], GameConstants.GetSelectedEnemy(i));
         }

@@ -299,6 +299,7 @@ public class playerAnimation : MonoBehaviour
         {
             stopAnimation(currentAnimation);
             stopAnimation("dodge");
+            currentAnimation = "walking";
             playAnimation("walking");
             animator.SetFloat("BlendValue", 1);
             playAnimation(currentAnimation);
@@ -437,9 +438,8 @@ public class playerAnimation : MonoBehaviour
     }
 
     /// <summary>
-    /// The coroutine copies the type for ImpactBlend when it starts, but it reads the field again
-    /// after its first wait. A second Impact call during that wait changes the GetUp and 33 checks
-    /// of the first one.
+    /// The coroutine copies the type when it starts, so a second Impact call during its first wait
+    /// does not change the GetUp and 33 checks of the first one.
     /// </summary>
     public void Impact(int hitType)
     {
@@ -482,10 +482,10 @@ public class playerAnimation : MonoBehaviour
             }
         }
 
-        if (impactType > 29)
+        if (impactNo > 29)
         {
             animator.SetBool("GetUp", true);
-            if (impactType == 33)
+            if (impactNo == 33)
             {
                 yield return new WaitForSeconds(0.6f);
             }

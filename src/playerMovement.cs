@@ -133,7 +133,7 @@ public class playerMovement : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if (sprint)
+        if (sprint && !isDead)
         {
             Sprint();
         }

@@ -168,12 +168,15 @@ public class MatchTests : EngineTest
         playerAnimation.Share.Block("hook_Right");
         Assert.True(PlayerAnimator.GetBool("dodge"));
         Assert.Equal(5f, PlayerAnimator.GetFloat("BlendValue"));
+        playerAnimation.Share.playRoundBreakAnimation();
+        Assert.True(PlayerAnimator.GetBool("walking"));
+        Assert.False(PlayerAnimator.GetBool("dodge")); // the round break replaces the dodge
         playerAnimation.Share.Dead();
         Engine.Tick();
         Assert.True(PlayerAnimator.GetBool("death"));
         Assert.False(playerAnimation.Share.enabled);
         playerAnimation.Share.Block("jab"); // a dead fighter doesn't dodge
-        Assert.Equal(5f, PlayerAnimator.GetFloat("BlendValue"));
+        Assert.Equal(1f, PlayerAnimator.GetFloat("BlendValue"));
         Assert.Empty(Engine.exceptions);
     }
 
@@ -213,6 +216,9 @@ public class MatchTests : EngineTest
         AiAnimation.Share.Block("cross");
         Assert.True(EnemyAnimator.GetBool("dodge"));
         Assert.Equal(1f, EnemyAnimator.GetFloat("BlendValue"));
+        AiAnimation.Share.playRoundBreakAnimation();
+        Assert.True(EnemyAnimator.GetBool("walking"));
+        Assert.False(EnemyAnimator.GetBool("dodge")); // the round break replaces the dodge
         Assert.Empty(Engine.exceptions);
     }
 
@@ -266,9 +272,12 @@ public class MatchTests : EngineTest
         Transform cam = ring.entranceCamera.transform;
         Vector3 toEnemy = GameObject.FindGameObjectWithTag("EntranceEnemyFocus").transform.position - cam.position;
         Assert.True(Vector3.Dot(cam.forward, toEnemy.normalized) > 0.999f);
+        ring.entranceCamera.Distance_2nd = 13.2f;
         ring.entranceCamera.ChangeTheDistance();
         Engine.Tick(4);
         Assert.Equal(12f, ring.entranceCamera.distance);
+        Engine.Tick(6);
+        Assert.Equal(13.5f, ring.entranceCamera.distance); // the zoom stops once past Distance_2nd
         Assert.Empty(Engine.exceptions);
     }
 

@@ -200,6 +200,27 @@ public class MenuRuleTests : MenuTest
         Assert.True(screen == null);
     }
 
+    [Theory]
+    [InlineData(GameConstants.GameMode.MAP_MATCH, 5)]
+    [InlineData(GameConstants.GameMode.CLASHMODE, 10)]
+    public void VersusStartHandsTheShownOpponentsToTheMatch(GameConstants.GameMode mode, int opponent)
+    {
+        StoreClash(0, true);
+        GameConstants.mode = mode;
+        GameConstants.MapLevelNo = 5;
+        MenuScene menu = Scenes.BuildMenu();
+        if (mode == GameConstants.GameMode.CLASHMODE)
+        {
+            OpenClash(menu).nextButtonClicked();
+        }
+        Assert.Equal(opponent, GameConstants.GetSelectedEnemy(0));
+
+        SelectEnemyPlayerScript.Share.startMatchButtonClicked();
+
+        Assert.Equal(opponent, ControllerScript.team2);
+        Assert.Equal(GameConstants.GetSelectedEnemy(1), ControllerScript.secTeam2);
+    }
+
     [Fact]
     public void VersusBackInContinueModeOpensMainMenu()
     {
