@@ -266,7 +266,6 @@ public static class Scenes
         Make("PlayerCameraFocus", ring.player, "PlayerCamerFocus");
         ring.level.currentPlayer = ring.player;
         ring.level.player = ring.player;
-        ring.level.priPlayer = ring.player;
 
         ring.enemy = Make("Enemy", root, "OponentTeam");
         ring.enemy.transform.position = new Vector3(0, 0, 1);
@@ -299,7 +298,6 @@ public static class Scenes
         enemyBench.transform.position = new Vector3(6, 0, 6);
         ring.level.Enemy_Substitutes = Fighters("EnemyBenchFighter", enemyBench, false);
         ring.level.enemySubstitutePlayer = enemyBench;
-        ring.level.subEnemy = enemyBench;
         SubstituteEnemyManager enemySubs = Part<SubstituteEnemyManager>("EnemySubstitutes", root);
         enemySubs.enemySubPositioner = Make("EnemySubPositioner", root, null);
         enemySubs.benchPosition = enemyBench.transform;

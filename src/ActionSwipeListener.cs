@@ -288,7 +288,6 @@ public class ActionSwipeListener : MonoBehaviour
         LevelManager.instance.substitute = true;
         try
         {
-            GameObject priP = LevelManager.instance.priPlayer;
             // Exactly one model stays active: the one at SelectedSubstitute - 1. The shared
             // animator is pointed at it.
             for (int i = 0; i < GameConstants.TotalPlayers; i++)

@@ -106,7 +106,6 @@ public class AiSubstituteManager : MonoBehaviour {
         GameConstants.enemyLife = GameConstants.Enemies_Life[GameConstants.Enemy_SelectedSubstitute - 1];
         AiMovement._instance.RotateTowards(LevelManager.instance.ringOrigin.transform.position);
         LevelManager.instance.currentEnemy.transform.localPosition = SubstituteEnemyManager.instance.enemySubPositioner.transform.localPosition;
-        GameObject temp = LevelManager.instance.subEnemy;
         // Only the selected fighter stays active, and the animator is pointed at it, so later
         // animation calls drive the new model.
         for(int a = 0; a < GameConstants.TotalPlayers; a++)

@@ -19,10 +19,6 @@ public class ClashGameStorage : MonoBehaviour {
 		BinaryFormatter bf = new BinaryFormatter();
 		FileStream file = File.Create(Application.persistentDataPath + "/clashTeamInfo.dat");
 		
-		for (int i = 0; i < ClashConstants.clashPlayingTeams.Count; i++) {
-			tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashPlayingTeams[i];
-		}
-		
 		bf.Serialize(file,clashTeams);
 		file.Close();
 	}
@@ -33,10 +29,6 @@ public class ClashGameStorage : MonoBehaviour {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open(Application.persistentDataPath + "/clashTeamInfo.dat",FileMode.Open);
 			ClashConstants.clashPlayingTeams = (ArrayList)bf.Deserialize(file);
-			
-			for (int i = 0; i < ClashConstants.clashPlayingTeams.Count; i++) {
-				tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashPlayingTeams[i];
-			}
 			file.Close();
 		}
 		
@@ -45,10 +37,6 @@ public class ClashGameStorage : MonoBehaviour {
 	{
 		BinaryFormatter bf = new BinaryFormatter();
 		FileStream file = File.Create(Application.persistentDataPath + "/clashSuper16TeamInfo.dat");
-		
-		for (int i = 0; i < ClashConstants.clashQuarterFinalTeams.Count; i++) {
-			tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashQuarterFinalTeams[i];
-		}
 		
 		bf.Serialize(file,clashSuper8Teams);
 		file.Close();
@@ -60,10 +48,6 @@ public class ClashGameStorage : MonoBehaviour {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open(Application.persistentDataPath + "/clashSuper16TeamInfo.dat",FileMode.Open);
 			ClashConstants.clashQuarterFinalTeams = (ArrayList)bf.Deserialize(file);
-			
-			for (int i = 0; i < ClashConstants.clashQuarterFinalTeams.Count; i++) {
-				tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashQuarterFinalTeams[i];
-			}
 			file.Close();
 		}
 		
@@ -73,10 +57,6 @@ public class ClashGameStorage : MonoBehaviour {
 	{
 		BinaryFormatter bf = new BinaryFormatter();
 		FileStream file = File.Create(Application.persistentDataPath + "/clashSuper8TeamInfo.dat");
-		
-		for (int i = 0; i < ClashConstants.clashKOTeams.Count; i++) {
-			tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashKOTeams[i];
-		}
 		
 		bf.Serialize(file,clashSuper8Teams);
 		file.Close();
@@ -88,10 +68,6 @@ public class ClashGameStorage : MonoBehaviour {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open(Application.persistentDataPath + "/clashSuper8TeamInfo.dat",FileMode.Open);
 			ClashConstants.clashKOTeams = (ArrayList)bf.Deserialize(file);
-			
-			for (int i = 0; i < ClashConstants.clashKOTeams.Count; i++) {
-				tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashKOTeams[i];
-			}
 			file.Close();
 		}
 		
@@ -105,10 +81,6 @@ public class ClashGameStorage : MonoBehaviour {
 		BinaryFormatter bf = new BinaryFormatter();
 		FileStream file = File.Create(Application.persistentDataPath + "/clashSFTeamInfo.dat");
 		
-		for (int i = 0; i < ClashConstants.clashSFTeams.Count; i++) {
-			tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashSFTeams[i];
-		}
-		
 		bf.Serialize(file,clashSFTeams);
 		file.Close();
 	}
@@ -120,10 +92,6 @@ public class ClashGameStorage : MonoBehaviour {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open(Application.persistentDataPath + "/clashSFTeamInfo.dat",FileMode.Open);
 			ClashConstants.clashSFTeams = (ArrayList)bf.Deserialize(file);
-			
-			for (int i = 0; i < ClashConstants.clashSFTeams.Count; i++) {
-				tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashSFTeams[i];
-			}
 			file.Close();
 		}
 		
@@ -133,10 +101,6 @@ public class ClashGameStorage : MonoBehaviour {
 	{
 		BinaryFormatter bf = new BinaryFormatter();
 		FileStream file = File.Create(Application.persistentDataPath + "/clashfinalTeamInfo.dat");
-		
-		for (int i = 0; i < ClashConstants.clashFinalTeams.Count; i++) {
-			tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashFinalTeams[i];
-		}
 		
 		bf.Serialize(file,clashFinalTeams);
 		file.Close();
@@ -149,10 +113,6 @@ public class ClashGameStorage : MonoBehaviour {
 			BinaryFormatter bf = new BinaryFormatter();
 			FileStream file = File.Open(Application.persistentDataPath + "/clashfinalTeamInfo.dat",FileMode.Open);
 			ClashConstants.clashFinalTeams = (ArrayList)bf.Deserialize(file);
-			
-			for (int i = 0; i < ClashConstants.clashFinalTeams.Count; i++) {
-				tournamentTeam localTeam = (tournamentTeam)ClashConstants.clashFinalTeams[i];
-			}
 			file.Close();
 		}
 		

@@ -11,8 +11,8 @@ public class LevelManager : MonoBehaviour
     public enum GameCameraState { PLAYING, OWN_FOCUS, ENEMY_FOCUS, Movement_Focus }
     public static GameCameraState cameraState;
 
-    public GameObject currentPlayer, player, priPlayer;
-    public GameObject currentEnemy, subEnemy, enemySubstitutePlayer;
+    public GameObject currentPlayer, player;
+    public GameObject currentEnemy, enemySubstitutePlayer;
     public GameObject ringOrigin, ladder;
 
     // Fighter models and bench models, indexed by fighter number - 1.

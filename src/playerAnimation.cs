@@ -571,7 +571,6 @@ public class playerAnimation : MonoBehaviour
         isCovered = false;
         yield return new WaitForSeconds(3.0f);
         totalPunchDefended = 0;
-        GameObject hudButton = GameObject.FindGameObjectWithTag("HUDMenuListener");
     }
 
     public void Dead()

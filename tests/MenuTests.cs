@@ -49,7 +49,7 @@ public abstract class MenuTest : EngineTest
         ArrayList teams = new ArrayList();
         for (int i = 0; i < count; i++)
         {
-            teams.Add(new tournamentTeam());
+            teams.Add("team" + i);
         }
         return teams;
     }
@@ -131,7 +131,7 @@ public class MenuTests : MenuTest
         Assert.Equal(3, ClashConstants.clashKOTeams.Count);
         Assert.Equal(4, ClashConstants.clashSFTeams.Count);
         Assert.Equal(5, ClashConstants.clashFinalTeams.Count);
-        Assert.IsType<tournamentTeam>(ClashConstants.clashFinalTeams[4]);
+        Assert.Equal("team4", ClashConstants.clashFinalTeams[4]);
     }
 
     [Fact]
