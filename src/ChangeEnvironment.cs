@@ -21,11 +21,11 @@ public class ChangeEnvironment : MonoBehaviour {
 		maxRndm = ringTextures.Length;
 		// The integer Range excludes its max, so the index is always in range; an empty array
 		// would throw.
-		rndmRing = (int)Random.Range (minRndm, maxRndm);
+		rndmRing = Random.Range (minRndm, maxRndm);
 		ringMaterial.mainTexture = ringTextures [rndmRing];
 		
 		maxRndm = arenaTextures.Length;
-		rndmArena = (int)Random.Range (minRndm, maxRndm);
+		rndmArena = Random.Range (minRndm, maxRndm);
 		arenaMaterial.mainTexture = arenaTextures [rndmArena];
 	}
 }

@@ -276,7 +276,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
             RankText.text = "Level";
             RankLabel.text = "" + GameConstants.MapLevelNo;
             // The flag index counts down from 31. Level 10 uses flag 21.
-            team2Flag.spriteName = ControllerScript.getTeamNameInt((GameConstants.MapLevelNo - (31)) * -1);
+            team2Flag.spriteName = ControllerScript.getTeamNameInt((GameConstants.MapLevelNo - 31) * -1);
         }
         else
         {
@@ -554,7 +554,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
     {
         System.Type type = original.GetType();
         Destroy(gameObject.GetComponent<Animator>());
-        @Component copy = destination.AddComponent(type);
+        Component copy = destination.AddComponent(type);
 
         System.Reflection.FieldInfo[] fields = type.GetFields();
         foreach(System.Reflection.FieldInfo field in fields)

@@ -44,27 +44,27 @@ public class SetupMyPlayerValues : MonoBehaviour {
 		
 		// Skill values are on a 0 to 100 scale; dividing by 100 maps them onto the slider's 0 to 1
 		// range, e.g. 45 becomes 0.45.
-		PlayerStamina.value=((float)GameConstants.PLAYER_STAMINA_VALUE)/100f;
+		PlayerStamina.value=GameConstants.PLAYER_STAMINA_VALUE/100f;
 		PlayerStaminaVal.text=""+(GameConstants.PLAYER_STAMINA_VALUE).ToString("f0");
 
-		PlayerDefence.value=((float)GameConstants.PLAYER_DEFENCE_VALUE)/100f;
+		PlayerDefence.value=GameConstants.PLAYER_DEFENCE_VALUE/100f;
 		PlayerDefenceVal.text=""+(GameConstants.PLAYER_DEFENCE_VALUE).ToString("f0");
 
-		PlayerStrength.value=((float)GameConstants.PLAYER_STRENGTH_VALUE)/100f;
+		PlayerStrength.value=GameConstants.PLAYER_STRENGTH_VALUE/100f;
 		PlayerStrengthVal.text=""+(GameConstants.PLAYER_STRENGTH_VALUE).ToString("f0");
 
-		float win=(float)GameConstants.totalNumberOfMatchesWon();
-		float total = (float)GameConstants.totalNumberOfMatchesPlayed();
+		float win=GameConstants.totalNumberOfMatchesWon();
+		float total = GameConstants.totalNumberOfMatchesPlayed();
 		// With no matches played the rate is shown as 0% rather than dividing by zero.
 		if(total <= 0){
 			winPercentage=0;
-			progressSlider.value=((float)winPercentage)/100f;
+			progressSlider.value=winPercentage/100f;
 			percentageSliderLabel.text=winPercentage.ToString("f0")+"%";
 		}else{
 			// Example: 3 wins out of 4 played gives 75, shown as "75%" with the slider at 0.75.
 			winPercentage=(win/total)*100f;
 			percentageSliderLabel.text=winPercentage.ToString("f0")+"%";
-			progressSlider.value=((float)winPercentage)/100f;
+			progressSlider.value=winPercentage/100f;
 		}
 
 	}
@@ -82,27 +82,27 @@ public class SetupMyPlayerValues : MonoBehaviour {
 
 		GameConstants.LoadAllGymValues();
 		
-		PlayerStamina.value=((float)GameConstants.PLAYER_STAMINA_VALUE)/100f;
+		PlayerStamina.value=GameConstants.PLAYER_STAMINA_VALUE/100f;
 		// Unlike Start, the value is printed without "f0" formatting.
 		PlayerStaminaVal.text=""+(GameConstants.PLAYER_STAMINA_VALUE);
 
-		PlayerDefence.value=((float)GameConstants.PLAYER_DEFENCE_VALUE)/100f;
+		PlayerDefence.value=GameConstants.PLAYER_DEFENCE_VALUE/100f;
 		PlayerDefenceVal.text=""+(GameConstants.PLAYER_DEFENCE_VALUE);
 
-		PlayerStrength.value=((float)GameConstants.PLAYER_STRENGTH_VALUE)/100f;
+		PlayerStrength.value=GameConstants.PLAYER_STRENGTH_VALUE/100f;
 		PlayerStrengthVal.text=""+(GameConstants.PLAYER_STRENGTH_VALUE);
 
 		
-		float win=(float)GameConstants.totalNumberOfMatchesWon();
-		float total = (float)GameConstants.totalNumberOfMatchesPlayed();
+		float win=GameConstants.totalNumberOfMatchesWon();
+		float total = GameConstants.totalNumberOfMatchesPlayed();
 		if(total <= 0){
 			winPercentage=0;
-			progressSlider.value=((float)winPercentage)/100f;
+			progressSlider.value=winPercentage/100f;
 			percentageSliderLabel.text=winPercentage.ToString("f0")+"%";
 		}else{
 			winPercentage=(win/total)*100f;
 			percentageSliderLabel.text=winPercentage.ToString("f0")+"%";
-			progressSlider.value=((float)winPercentage)/100f;
+			progressSlider.value=winPercentage/100f;
 		}
 	}
 

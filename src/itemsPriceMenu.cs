@@ -19,9 +19,6 @@ public class itemsPriceMenu  {
 	public static int[] playerGymUpgradeLevel = {0, 15, 30, 45, 70, 100, 120, 150, 200, 210, 250};
 	public static int[] shoesPrice   = {0, 80, 80, 100, 100, 100};
 
-	/// <summary>
-	/// The trailing 00 is zero.
-	/// </summary>
-	public static int[] unlockEnemyPrice = {70, 70, 60, 60, 60, 50, 50, 50, 00};
+	public static int[] unlockEnemyPrice = {70, 70, 60, 60, 60, 50, 50, 50, 0};
 	
 }

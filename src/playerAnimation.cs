@@ -180,7 +180,7 @@ public class playerAnimation : MonoBehaviour
         // The wall switches to the Environment layer 5 s after that.
         if (GameConstants.isSubsituted)
         {
-            totTime += Time.deltaTime * 1.0f;
+            totTime += Time.deltaTime;
 
             if (totTime > 3f)
             {

@@ -204,15 +204,13 @@ public class playerMovement : MonoBehaviour
         }
         else if (ActionSwipeListener.instance.isSubstitutionTriggered == true)
         {
+            Debug.Log("Moving towards Substitute");
+            if (playerSubstituteManagerScript.isSubstitutionTriggered == false)
             {
-                Debug.Log("Moving towards Substitute");
-                if (playerSubstituteManagerScript.isSubstitutionTriggered == false)
-                {
-                    GameConstants.substitueInProgress = true;
-                    transform.LookAt(LevelManager.instance.Player_Substitutes[GameConstants.SelectedSubstitute - 1].gameObject.transform.position);
-                    controller.Move(transform.forward * Time.deltaTime * movSpeed);
-                    playerAnimationScript.Walk(1.0f);
-                }
+                GameConstants.substitueInProgress = true;
+                transform.LookAt(LevelManager.instance.Player_Substitutes[GameConstants.SelectedSubstitute - 1].gameObject.transform.position);
+                controller.Move(transform.forward * Time.deltaTime * movSpeed);
+                playerAnimationScript.Walk(1.0f);
             }
         }
 
@@ -306,7 +304,7 @@ public class playerMovement : MonoBehaviour
         moveDirection = new Vector3(0, 0, sprintSpeed);
         moveDirection = transform.TransformDirection(moveDirection);
         moveDirection *= movSpeed;
-        controller.Move(moveDirection * Time.deltaTime); ;
+        controller.Move(moveDirection * Time.deltaTime);
         playerAnimationScript.Sprint(true);
         // Below 1.9 units the sprint ends and pickup items activate. Between 1.9 and 2 the sprint
         // keeps moving with the walk blend instead of the sprint animation.
