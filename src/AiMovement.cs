@@ -27,7 +27,7 @@ public class AiMovement : MonoBehaviour {
 	float distance;
 
 	public bool shouldMoveTowardsWeapon;
-	float distanceFromWeapon;
+	float distanceFromTarget;
 	public Transform weaponTarget;
 
 	public bool moveToOrigin;
@@ -178,8 +178,8 @@ public class AiMovement : MonoBehaviour {
 			                                LevelManager.instance.ringOrigin.transform.position.z);
 			LevelManager.instance.ladder.transform.position = ladderPos;
 
-			Vector3 looketAtLadder = new Vector3(transform.position.x, LevelManager.instance.ladder.transform.position.y, transform.position.z);
-			LevelManager.instance.ladder.transform.LookAt(looketAtLadder);
+			Vector3 lookAtLadder = new Vector3(transform.position.x, LevelManager.instance.ladder.transform.position.y, transform.position.z);
+			LevelManager.instance.ladder.transform.LookAt(lookAtLadder);
 
 			Vector3 follower = new Vector3(LevelManager.instance.ladder.transform.position.x,
 			                               transform.position.y,
@@ -278,10 +278,10 @@ public class AiMovement : MonoBehaviour {
 		}else{
 			return;
 		}
-		distanceFromWeapon = Vector3.Distance(transform.position,target);
+		distanceFromTarget = Vector3.Distance(transform.position,target);
 		// The origin is reached at 0.1 units, much tighter than the 1-unit weapon radius, so the
 		// enemy ends close to centre.
-		if((shouldMoveTowardsWeapon && distanceFromWeapon > 1f) || (moveToOrigin && distanceFromWeapon > 0.1f)){
+		if((shouldMoveTowardsWeapon && distanceFromTarget > 1f) || (moveToOrigin && distanceFromTarget > 0.1f)){
 			// Auto-rotation is switched off while moving so it does not fight LookAt, and switched
 			// back on on arrival.
 			if(AiScript.instance.canAutoRotate){

@@ -33,12 +33,12 @@ public class ClashGameStorage : MonoBehaviour {
 		}
 		
 	}
-	public static void clashS16Save(ArrayList clashSuper8Teams)
+	public static void clashS16Save(ArrayList clashSuper16Teams)
 	{
 		BinaryFormatter bf = new BinaryFormatter();
 		FileStream file = File.Create(Application.persistentDataPath + "/clashSuper16TeamInfo.dat");
 		
-		bf.Serialize(file,clashSuper8Teams);
+		bf.Serialize(file,clashSuper16Teams);
 		file.Close();
 	}
 	public static void clashS16Load()

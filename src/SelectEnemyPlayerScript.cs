@@ -14,8 +14,8 @@ public class SelectEnemyPlayerScript : MonoBehaviour
     GameObject myPlayer;
     GameObject opponentPlayer;
     GameObject parentBox;
-    Vector3 player;
-    Vector3 aiPlayer;
+    Vector3 playerPosition;
+    Vector3 aiPlayerPosition;
     public UILabel team1Name;
     public UILabel team2Name;
     public Avatar oppAvatar;
@@ -75,11 +75,11 @@ public class SelectEnemyPlayerScript : MonoBehaviour
         myPlayer = GameObject.FindGameObjectWithTag("MenuPlayer");
         if (myPlayer)
         {
-            player = myPlayer.transform.position;
+            playerPosition = myPlayer.transform.position;
         }
         opponentPlayer = GameObject.FindGameObjectWithTag("OponentTeam");
         // Unlike myPlayer, the opponent object must exist here.
-        aiPlayer = opponentPlayer.transform.position;
+        aiPlayerPosition = opponentPlayer.transform.position;
 
         MenuManager.state = MenuManager.MenuState.VERSUS_MENU;
         ControllerScript.team1 = GameConstants.mySelectedTeam;
@@ -437,13 +437,13 @@ public class SelectEnemyPlayerScript : MonoBehaviour
     {
         if (myPlayer)
         {
-            myPlayer.transform.position = new Vector3(player.x + 2, player.y, player.z - 4);
-            iTween.MoveTo(myPlayer, iTween.Hash("x", player.x, "z", player.z, "easetype", iTween.EaseType.easeInOutSine, "time", 0.175f));
+            myPlayer.transform.position = new Vector3(playerPosition.x + 2, playerPosition.y, playerPosition.z - 4);
+            iTween.MoveTo(myPlayer, iTween.Hash("x", playerPosition.x, "z", playerPosition.z, "easetype", iTween.EaseType.easeInOutSine, "time", 0.175f));
         }
         if (opponentPlayer)
         {
-            opponentPlayer.transform.position = new Vector3(aiPlayer.x - 12, aiPlayer.y, aiPlayer.z - 3);
-            iTween.MoveTo(opponentPlayer, iTween.Hash("x", aiPlayer.x, "z", aiPlayer.z, "easetype", iTween.EaseType.easeInOutSine, "time", 0.175f));
+            opponentPlayer.transform.position = new Vector3(aiPlayerPosition.x - 12, aiPlayerPosition.y, aiPlayerPosition.z - 3);
+            iTween.MoveTo(opponentPlayer, iTween.Hash("x", aiPlayerPosition.x, "z", aiPlayerPosition.z, "easetype", iTween.EaseType.easeInOutSine, "time", 0.175f));
         }
 
     }

@@ -124,8 +124,8 @@ public class playerMovement : MonoBehaviour
             }
             else if (moveDown == false && lookatLadder)
             {
-                Vector3 enemyDirection = new Vector3(LevelManager.instance.ladder.transform.position.x, transform.position.y, LevelManager.instance.ladder.transform.position.z);
-                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(enemyDirection - transform.position), rotSpeed * Time.deltaTime);
+                Vector3 ladderDirection = new Vector3(LevelManager.instance.ladder.transform.position.x, transform.position.y, LevelManager.instance.ladder.transform.position.z);
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(ladderDirection - transform.position), rotSpeed * Time.deltaTime);
             }
 
         }
