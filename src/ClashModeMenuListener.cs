@@ -16,7 +16,7 @@ public class ClashModeMenuListener : MonoBehaviour
 		int[]  secondaryPlayers;
 		private GameObject headerMenu;
 		
-		public int [,] myTeams = new int[16,3];
+		public int [,] myTeams = new int[16,GameConstants.TotalPlayers];
 		private int[] randomTop8Array1 = new int[]{0,2,5,6,9,10,13,14};
 	
 		private int[] randomTop4Array1 = new int[] {0,6,9,14};
@@ -34,7 +34,7 @@ public class ClashModeMenuListener : MonoBehaviour
 				GameConstants.mode =GameConstants.GameMode.CLASHMODE;
 				ClashConstants.clashLoadtournamentStaticVariablesValue();
 		
-				for(int i=0;i<3;i++){
+				for(int i=0;i<GameConstants.TotalPlayers;i++){
 						myTeams[0,i] = GameConstants.GetSelectedPlayer(i);
 				}
 				if(PlayerPrefs.GetInt("ClashModeStarted") != 2){
@@ -44,7 +44,7 @@ public class ClashModeMenuListener : MonoBehaviour
 						PlayerPrefs.Save ();
 				}else{
 						for (int i=1;i<16;i++) {
-								for(int j=0;j<3;j++){
+								for(int j=0;j<GameConstants.TotalPlayers;j++){
 										myTeams[i,j] = PlayerPrefs.GetInt("ClashPlayers_"+i+"_"+ j);
 								}
 						}
@@ -74,14 +74,14 @@ public class ClashModeMenuListener : MonoBehaviour
 				ControllerScript.team1 = GameConstants.mySelectedTeam;
 				ClashConstants.clashLoadtournamentStaticVariablesValue ();
 	
-				if(ClashConstants.matchNumber >= 4){
+				if(ClashConstants.matchNumber >= ClashConstants.totalMatches){
 						if(ClashConstants.lastMatchWinbyMe){
-								for(int i=0;i<3;i++){
+								for(int i=0;i<GameConstants.TotalPlayers;i++){
 										Winner.transform.GetChild(i).gameObject.GetComponent<UISprite>().spriteName="w_"+GameConstants.GetSelectedPlayer(i);
 										Winner.transform.GetChild(i).gameObject.GetComponent<UISprite>().color = Color.white;
 								}
 						}else{
-								for(int i=0;i<3;i++){
+								for(int i=0;i<GameConstants.TotalPlayers;i++){
 										Winner.transform.GetChild(i).gameObject.GetComponent<UISprite>().spriteName="w_"+myTeams[14,i];
 										Winner.transform.GetChild(i).gameObject.GetComponent<UISprite>().color = Color.white;
 								}
@@ -97,7 +97,7 @@ public class ClashModeMenuListener : MonoBehaviour
 	
 		bool IsPlayerValid(int p){
 	
-				for(int i =0;i <3 ; i++){
+				for(int i =0;i <GameConstants.TotalPlayers ; i++){
 						if(p == GameConstants.GetSelectedPlayer(i))
 								return false;
 				}
@@ -113,7 +113,7 @@ public class ClashModeMenuListener : MonoBehaviour
 		}
 		void SelectEnemyPlayers(){
 				for (int i=1;i<16;i++) {
-						for(int j=0;j<3;j++){
+						for(int j=0;j<GameConstants.TotalPlayers;j++){
 								int p = Random.Range(1,19);
 								if(!IsPlayerValid(p))
 										myTeams[i,j] = GenerateNewPlayerNumber();
@@ -142,14 +142,14 @@ public class ClashModeMenuListener : MonoBehaviour
 		
 				for(int i=0;i<16;i++)
 				{
-						for(int j = 0;j<3;j++){
+						for(int j = 0;j<GameConstants.TotalPlayers;j++){
 								S16[i].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+myTeams[i,j];
 								S16[i].transform.GetChild(j).gameObject.GetComponent<UISprite>().color = Color.white;
 								Debug.Log("My Teams number : "+i + "    Player Number : "+ j+"  == "+myTeams[i,j]); 
 						}
 				}
 		
-				for(int i=0;i<3;i++)
+				for(int i=0;i<GameConstants.TotalPlayers;i++)
 				{
 						GameConstants.SetSelectedEnemy(i,myTeams[1,i]);
 				}
@@ -163,22 +163,22 @@ public class ClashModeMenuListener : MonoBehaviour
 		
 				for(int i=0; i<8;i++)
 				{
-						for(int j=0;j<3;j++)
+						for(int j=0;j<GameConstants.TotalPlayers;j++)
 						{
 								qualifiers[i].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+myTeams[randomTop8Array1[i],j];
 								qualifiers[i].transform.GetChild(j).gameObject.GetComponent<UISprite>().color = Color.white;
 						}
 						if(ClashConstants.lastMatchWinbyMe){
-								for(int j=0;j<3;j++){
+								for(int j=0;j<GameConstants.TotalPlayers;j++){
 										qualifiers[0].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+GameConstants.GetSelectedPlayer(j);
 								}
 						}else{
-								for(int j=0;j<3;j++){
+								for(int j=0;j<GameConstants.TotalPlayers;j++){
 										qualifiers[0].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+myTeams[1,j];
 								}
 						}
 				}
-				for(int i=0;i<3;i++)
+				for(int i=0;i<GameConstants.TotalPlayers;i++)
 				{
 						GameConstants.SetSelectedEnemy(i,myTeams[randomTop8Array1[1],i]);
 				}
@@ -192,23 +192,23 @@ public class ClashModeMenuListener : MonoBehaviour
 		
 				for(int i=0; i<4;i++)
 				{
-						for(int j=0;j<3;j++)
+						for(int j=0;j<GameConstants.TotalPlayers;j++)
 						{
 				
 								semiFinalist[i].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+myTeams[randomTop4Array1[i],j];
 								semiFinalist[i].transform.GetChild(j).gameObject.GetComponent<UISprite>().color = Color.white;
 						}
 						if(ClashConstants.lastMatchWinbyMe){
-								for(int j=0;j<3;j++){
+								for(int j=0;j<GameConstants.TotalPlayers;j++){
 										semiFinalist[0].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+GameConstants.GetSelectedPlayer(j);
 								}
 						}else{
-								for(int j=0;j<3;j++){
+								for(int j=0;j<GameConstants.TotalPlayers;j++){
 										semiFinalist[0].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+myTeams[1,j];
 								}
 						}
 				}
-				for(int i=0;i<3;i++)
+				for(int i=0;i<GameConstants.TotalPlayers;i++)
 				{
 						GameConstants.SetSelectedEnemy(i,myTeams[randomTop4Array1[1],i]);
 				}
@@ -222,23 +222,23 @@ public class ClashModeMenuListener : MonoBehaviour
 		
 				for(int i=0; i<2;i++)
 				{
-						for(int j=0;j<3;j++)
+						for(int j=0;j<GameConstants.TotalPlayers;j++)
 						{
 				
 								Finalist[i].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+myTeams[14,j];
 								Finalist[i].transform.GetChild(j).gameObject.GetComponent<UISprite>().color = Color.white;
 						}
 						if(ClashConstants.lastMatchWinbyMe){
-								for(int j=0;j<3;j++){
+								for(int j=0;j<GameConstants.TotalPlayers;j++){
 										Finalist[0].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+GameConstants.GetSelectedPlayer(j);
 								}
 						}else{
-								for(int j=0;j<3;j++){
+								for(int j=0;j<GameConstants.TotalPlayers;j++){
 										Finalist[0].transform.GetChild(j).gameObject.GetComponent<UISprite>().spriteName="w_"+myTeams[1,j];
 								}
 						}
 				}
-				for(int i=0;i<3;i++)
+				for(int i=0;i<GameConstants.TotalPlayers;i++)
 				{
 						GameConstants.SetSelectedEnemy(i,myTeams[14,i]);
 				}
@@ -251,7 +251,7 @@ public class ClashModeMenuListener : MonoBehaviour
 				MenuManager.state = MenuManager.MenuState.VERSUS_MENU;
 				headerMenu.SetActive(true);	
 				Object.Instantiate(Resources.Load("Menus/MainMenu"));
-				if(ClashConstants.matchNumber >= 4)
+				if(ClashConstants.matchNumber >= ClashConstants.totalMatches)
 				{
 						ClashConstants.clashResetTournament();
 				}
