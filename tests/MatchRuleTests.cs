@@ -1,4 +1,4 @@
-// The rules the GamePlay jobs rest on, and checks for the slips fixed in the given scripts.
+// The rules the GamePlay jobs rest on, and checks for the faults mended in the scripts.
 using System;
 using System.IO;
 using UnityEngine;
@@ -185,7 +185,7 @@ public class MatchRuleTests : EngineTest
         Assert.Equal(blend, test.GetFloat("BlendValue"));
     }
 
-    // Slip 4: Sprint applied Time.deltaTime twice.
+    // Mended: Sprint applied Time.deltaTime twice.
     [Fact]
     public void Sprint_CoversSprintSpeedTimesMoveSpeedPerSecond()
     {
@@ -197,7 +197,7 @@ public class MatchRuleTests : EngineTest
         Assert.InRange(ring.player.transform.position.z - start, 1.2f, 1.8f);
     }
 
-    // Slip 5: the substitute buttons showed the wrong fighter's life.
+    // Mended: the substitute buttons showed the wrong fighter's life.
     [Fact]
     public void SubButtons_ShowEachReservesLife()
     {
@@ -207,7 +207,7 @@ public class MatchRuleTests : EngineTest
         Assert.Equal(0.7f, ring.hud.subProgress[2].fillAmount, 4);
     }
 
-    // Slip 7: a single tap on the left end played the double punch.
+    // Mended: a single tap on the left end played the double punch.
     [Fact]
     public void LeftEndTap_PlaysTheJabAfter02s()
     {
@@ -221,7 +221,7 @@ public class MatchRuleTests : EngineTest
         Assert.Equal(1f, PlayerAnimator.GetFloat("AttackBlend"));
     }
 
-    // Slip 8: StopImpact did not stop the impact that Impact started.
+    // Mended: StopImpact did not stop the impact that Impact started.
     [Fact]
     public void EnemyStopImpact_StopsThePendingImpact()
     {

@@ -23,7 +23,7 @@ public class MatchTests : EngineTest
     static Animator EnemyAnimator { get { return AiAnimation.Share.animator; } }
 
     [Fact]
-    public void G1_PunchButtonPlaysTheAttackTheEnemyReactsAndTheHitLands()
+    public void PunchButtonPlaysTheAttackTheEnemyReactsAndTheHitLands()
     {
         Ring().hud.Button_Jab_Cross();
         Assert.Contains(PlayerAnimator.GetFloat("AttackBlend"), new[] { 1f, 4f });
@@ -62,7 +62,7 @@ public class MatchTests : EngineTest
     [Theory]
     [InlineData(false, 7)]
     [InlineData(true, 33)]
-    public void G2_WalkingOntoAWeaponPicksItUpAndAPunchButtonStrikesWithIt(bool table, int attack)
+    public void WalkingOntoAWeaponPicksItUpAndAPunchButtonStrikesWithIt(bool table, int attack)
     {
         RingScene ring = Ring();
         ring.chair.GetComponent<PickItemManager>().isTable = table;
@@ -78,7 +78,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G3_ComboButtonShowsWhenTheCircleIsFullAndPlaysACombo()
+    public void ComboButtonShowsWhenTheCircleIsFullAndPlaysACombo()
     {
         RingScene ring = Ring();
         for (int i = 0; i < 10; i++) // each hit fills a tenth of the circle
@@ -97,7 +97,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G4_BlockCoversAndReleaseUncovers()
+    public void BlockCoversAndReleaseUncovers()
     {
         RingScene ring = Ring();
         Animation legacy = ring.player.GetComponent<Animation>();
@@ -112,7 +112,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G5_SubstituteWalksToTheBenchSwapsTheFighterAndItsLifeAndTheButtonShowsWhoLeft()
+    public void SubstituteWalksToTheBenchSwapsTheFighterAndItsLifeAndTheButtonShowsWhoLeft()
     {
         RingScene ring = Ring();
         GameConstants.Players_Life[1] = 60;
@@ -149,7 +149,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G6_PauseOpensThePauseMenuAndHidesTheJoystick()
+    public void PauseOpensThePauseMenuAndHidesTheJoystick()
     {
         // The pause menu prefab comes from the menu scene's container, which the game opens first.
         Scenes.BuildMenu();
@@ -162,7 +162,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G7_PlayerDodgesPerPunchAndPlaysDeathOnceDead()
+    public void PlayerDodgesPerPunchAndPlaysDeathOnceDead()
     {
         Ring();
         playerAnimation.Share.Block("hook_Right");
@@ -181,7 +181,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G8_JoystickMovesRelativeToTheCameraThenIdleFacesTheEnemy()
+    public void JoystickMovesRelativeToTheCameraThenIdleFacesTheEnemy()
     {
         RingScene ring = Ring();
         Transform player = ring.player.transform;
@@ -204,7 +204,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G9_EnemyStrikesAndDodgesOnlyWhileThePlayerPunches()
+    public void EnemyStrikesAndDodgesOnlyWhileThePlayerPunches()
     {
         RingScene ring = Ring();
         AiAnimation.Share.Hit(3);
@@ -223,7 +223,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G10_EnemyWalksToTheWeaponAndStrikesWithIt()
+    public void EnemyWalksToTheWeaponAndStrikesWithIt()
     {
         RingScene ring = Ring();
         AiMovement movement = ring.enemy.GetComponent<AiMovement>();
@@ -239,7 +239,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G11_EnemySubstituteSwapsModelAndLifeAndWalksBackIn()
+    public void EnemySubstituteSwapsModelAndLifeAndWalksBackIn()
     {
         RingScene ring = Ring();
         GameConstants.Enemy_SelectedSubstitute = 2;
@@ -260,7 +260,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G12_CamerasFollowTheirTargetsAndZoom()
+    public void CamerasFollowTheirTargetsAndZoom()
     {
         RingScene ring = Ring();
         Transform follow = ring.followCamera.transform;
@@ -282,7 +282,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G13_RingDressingAndEntrancePoseAreRandomPicks()
+    public void RingDressingAndEntrancePoseAreRandomPicks()
     {
         RingScene ring = Ring();
         ChangeEnvironment environment = null;
@@ -303,7 +303,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G14_DebugButtonsAndKeys()
+    public void DebugButtonsAndKeys()
     {
         RingScene ring = Ring();
         Engine.ClickButton("Win");
@@ -329,7 +329,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G15_TutorialButtonsReportEachStepUntilTheTutorialEnds()
+    public void TutorialButtonsReportEachStepUntilTheTutorialEnds()
     {
         GameConstants.mode = GameConstants.GameMode.TUTORIAL;
         RingScene ring = Ring();
@@ -360,7 +360,7 @@ public class MatchTests : EngineTest
     }
 
     [Fact]
-    public void G16_EnemyFacesThePlayerAndPunchesAfter3sIdle()
+    public void EnemyFacesThePlayerAndPunchesAfter3sIdle()
     {
         RingScene ring = Ring();
         ring.enemy.transform.rotation = Quaternion.LookRotation(Vector3.right);

@@ -1,4 +1,4 @@
-// The rules and branches the Menu scene jobs rest on, and the checks for the slips fixed in them.
+// The rules and branches the Menu scene jobs rest on, and the checks for the faults mended in them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -40,7 +40,7 @@ public class MenuRuleTests : MenuTest
     [Theory]
     [InlineData(0, 1)]
     [InlineData(1, 2)]
-    [InlineData(2, 6)] // slip 9: the next opponent after two wins was another team
+    [InlineData(2, 6)] // the next opponent after two wins once was another team
     [InlineData(3, 14)]
     [InlineData(4, 14)]
     public void ClashBracketFillsRoundByRoundAfterWins(int matches, int opponent)
@@ -294,10 +294,10 @@ public class MenuRuleTests : MenuTest
         Assert.True(stats == null);
     }
 
-    // ---- slips ----
+    // ---- clash save, versus picks ----
 
     [Fact]
-    public void Slip3_TournamentSaveIsReadBackAsSaved()
+    public void TournamentSaveIsReadBackAsSaved()
     {
         ClashConstants.clashSavetournamentStaticVariablesValue();
         ClashConstants.clashLoadtournamentStaticVariablesValue();
@@ -306,7 +306,7 @@ public class MenuRuleTests : MenuTest
     }
 
     [Fact]
-    public void Slip10_VersusNeverPicksThePlayersThirdFighter()
+    public void VersusNeverPicksThePlayersThirdFighter()
     {
         for (int i = 0; i < 3; i++)
         {

@@ -58,7 +58,7 @@ public abstract class MenuTest : EngineTest
 public class MenuTests : MenuTest
 {
     [Fact]
-    public void M1_FirstClashVisitPicksAndShowsRivalTeams()
+    public void FirstClashVisitPicksAndShowsRivalTeams()
     {
         for (int i = 0; i < 3; i++)
         {
@@ -86,7 +86,7 @@ public class MenuTests : MenuTest
     }
 
     [Fact]
-    public void M2_ClashWinAdvancesAndNextOpensVersusMenu()
+    public void ClashWinAdvancesAndNextOpensVersusMenu()
     {
         MenuScene menu = Scenes.BuildMenu();
         ClashModeMenuListener clash = OpenClash(menu);
@@ -103,7 +103,7 @@ public class MenuTests : MenuTest
     }
 
     [Fact]
-    public void M3_ClashTeamListsRoundTripThroughTheirFiles()
+    public void ClashTeamListsRoundTripThroughTheirFiles()
     {
         ClashGameStorage.clashSave(NewTeams(1));
         ClashGameStorage.clashS16Save(NewTeams(2));
@@ -127,7 +127,7 @@ public class MenuTests : MenuTest
         ClashGameStorage.clashFinalLoad();
 
         Assert.Single(ClashConstants.clashPlayingTeams);
-        Assert.Equal(2, ClashConstants.clashQuarterFinalTeams.Count); // slip 2: it filled another list
+        Assert.Equal(2, ClashConstants.clashQuarterFinalTeams.Count); // the load once filled another list
         Assert.Equal(3, ClashConstants.clashKOTeams.Count);
         Assert.Equal(4, ClashConstants.clashSFTeams.Count);
         Assert.Equal(5, ClashConstants.clashFinalTeams.Count);
@@ -135,7 +135,7 @@ public class MenuTests : MenuTest
     }
 
     [Fact]
-    public void M4_PlayDailyChallengeStoresDateAndOpensVersusMenu()
+    public void PlayDailyChallengeStoresDateAndOpensVersusMenu()
     {
         MenuScene menu = Scenes.BuildMenu();
         DailyChallengeScript daily = Object.Instantiate(menu.dailyChallengeScreen).GetComponent<DailyChallengeScript>();
@@ -154,7 +154,7 @@ public class MenuTests : MenuTest
     }
 
     [Fact]
-    public void M5_DailyCashPopupCountsAndSlidesInAndOut()
+    public void DailyCashPopupCountsAndSlidesInAndOut()
     {
         GameConstants.mode = GameConstants.GameMode.DAILY_CHALLENGE;
         Ring();
@@ -172,7 +172,7 @@ public class MenuTests : MenuTest
     }
 
     [Fact]
-    public void M6_VersusScreenShowsOpponentsAndStartsTheMatch()
+    public void VersusScreenShowsOpponentsAndStartsTheMatch()
     {
         ControllerScript.team2 = 7;
         ControllerScript.secTeam2 = 9;
@@ -188,7 +188,7 @@ public class MenuTests : MenuTest
             Assert.Equal("Prefabs/Opponent/Opponent_" + GameConstants.GetSelectedEnemy(i) + "(Clone)", opponents[i]);
         }
         Assert.Equal("Max", versus.team1Name.text);
-        Assert.Equal("flag_25", versus.team1Flag.spriteName); // slip 6: it showed another flag
+        Assert.Equal("flag_25", versus.team1Flag.spriteName); // it once showed another flag
         Assert.Equal("Player_7", versus.team2Name.text);
         Assert.Equal("flag_7", versus.team2Flag.spriteName);
         Assert.Equal("7", versus.RankLabel.text);
@@ -202,7 +202,7 @@ public class MenuTests : MenuTest
     }
 
     [Fact]
-    public void M7_PlayerStatsShowGymValuesRefreshAndOpenLineUp()
+    public void PlayerStatsShowGymValuesRefreshAndOpenLineUp()
     {
         PlayerPrefs.SetInt("PLAYER_STAMINA_VALUE", 45);
         PlayerPrefs.SetInt("PLAYER_DEFENCE_VALUE", 30);
@@ -225,7 +225,7 @@ public class MenuTests : MenuTest
     }
 
     [Fact]
-    public void M8_WatchedVideoUnlocksTheNextMapLevel()
+    public void WatchedVideoUnlocksTheNextMapLevel()
     {
         PlayerPrefs.SetInt("LevelStars_1", 3);
         PlayerPrefs.SetInt("LevelStars_2", 2);
@@ -243,7 +243,7 @@ public class MenuTests : MenuTest
     }
 
     [Fact]
-    public void M9_UniformScreenStartsTheSpeedSliderAtZero()
+    public void UniformScreenStartsTheSpeedSliderAtZero()
     {
         MenuScene menu = Scenes.BuildMenu();
         menu.uniformScreen.GetComponent<UniformColorChange>().speedSet.value = 0.5f;
